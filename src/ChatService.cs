@@ -4,7 +4,6 @@ using Com.Peltaria.Common.GamePlay;
 using Com.Peltaria.Common;
 using UnityEngine;
 using UnityEngine.UI;
-using Com.Peltaria.Common.RacingGame.Data;
 
 /// <summary>
 /// This script should be attached to the chat panel
@@ -63,7 +62,7 @@ public class ChatService : MonoBehaviour
     public void CloseChatWindow()
     {
         isWindowForcefullyClosed = true;
-        Audio.instance.PlayEffect(Sound.MessageClose);
+        Audio.instance.PlayEffect((int)Sound.MessageClose);
         chatGroup.SetActive(false);
         chatIcon.SetActive(true);
     }
@@ -73,7 +72,7 @@ public class ChatService : MonoBehaviour
     /// </summary>
     public void PlaySound(int soundId)  // For quick chat and stickers sound
     {
-        Audio.instance.PlayEffect((Sound)soundId);
+        Audio.instance.PlayEffect((int)(Sound)soundId);
     }
 
     public void ResetAutoClose()
@@ -119,7 +118,7 @@ public class ChatService : MonoBehaviour
             Debug.Log("Show Warning Box");
             return;
         }
-        Audio.instance.PlayEffect(Sound.Message);
+        Audio.instance.PlayEffect((int)Sound.Message);
         // The message is shown locally before it is sent, and the field is cleared only after both
         // steps.
         AddChatMessageToChatPanel(inputMessageField.text);
@@ -159,7 +158,7 @@ public class ChatService : MonoBehaviour
             imageText = "Player : ";
             if (!chatGroup.activeSelf)
             {
-                Audio.instance.PlayEffect(Sound.MessageOpen);
+                Audio.instance.PlayEffect((int)Sound.MessageOpen);
                 notificationBadge.SetActive(true);
                 // The fitter is turned off while the text changes and back on afterwards.
                 // Deactivating and then reactivating the bubble re-runs OnEnable on its components

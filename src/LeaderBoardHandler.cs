@@ -1,4 +1,4 @@
-using BeltarixUnityWrapper.NAZARASDK;
+using static NazaraUnityWrapper.NAZARASDK;
 using System;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;

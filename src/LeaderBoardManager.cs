@@ -21,7 +21,7 @@ public class LeaderBoardManager : MonoBehaviour
     public void ShowLeaderboardUI()
     {
         // Being online or already signed in is enough. Otherwise the offline popup is shown.
-        if (BeltarixUnityWrapper.NAZARASDK.Util.isOnline() || LeaderBoardHandler.IsUserAuthenticated())
+        if (NazaraUnityWrapper.NAZARASDK.Util.isOnline() || LeaderBoardHandler.IsUserAuthenticated())
         {
             LeaderBoardHandler.ShowLeaderBoardByID(leaderboardId);
         }
@@ -33,7 +33,7 @@ public class LeaderBoardManager : MonoBehaviour
 
     public void ShowAchievementUI()
     {
-        if (BeltarixUnityWrapper.NAZARASDK.Util.isOnline() || LeaderBoardHandler.IsUserAuthenticated())
+        if (NazaraUnityWrapper.NAZARASDK.Util.isOnline() || LeaderBoardHandler.IsUserAuthenticated())
         {
             LeaderBoardHandler.ShowAchievementUI();
         }

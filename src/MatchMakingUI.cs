@@ -52,7 +52,7 @@ public class MatchMakingUI : MonoBehaviour
         CMConstants.PLAYING_TYPE = "Real User";
         CMConstants.IS_NETWORK_ERROR = false;
         // Medium grids use the first logo, and every other size uses the second.
-        if(Utility.GetSceneData().GameType == Enum.GridSize.Medium)   
+        if(Utility.GetSceneData().GameType == Com.Peltaria.Common.GamePlay.GameType.Ludo)   
         {
             logoImage.sprite = gameLogos[0];
         }
@@ -69,7 +69,7 @@ public class MatchMakingUI : MonoBehaviour
     {
         Debug.Log("SetNetworkInstance"+Utility.networkType);
         NakamaNetworkManager networkRef = GameObject.FindObjectOfType<NakamaNetworkManager>();
-        if (Utility.networkType == Utility.NetworkType.Nakama)
+        if (Utility.networkType == NetworkType.Nakama)
         {
             iNetwork = networkRef;
         }
@@ -94,16 +94,16 @@ public class MatchMakingUI : MonoBehaviour
 
         // The same grid-size check chooses the scene, so the logo and the loaded scene always
         // agree.
-        if (Utility.GetSceneData().GameType == Enum.GridSize.Medium)
+        if (Utility.GetSceneData().GameType == Com.Peltaria.Common.GamePlay.GameType.Ludo)
         {
-            AutoFade.LoadLevel((int)Enum.SceneType.MultiPlayerMedium, 0.35f, 0.25f, Color.black);
+            AutoFade.LoadLevel(2, 0.35f, 0.25f, Color.black);
         }
         else
         {
-            AutoFade.LoadLevel((int)Enum.SceneType.MultiPlayerLarge, 0.35f, 0.25f, Color.black);
+            AutoFade.LoadLevel(3, 0.35f, 0.25f, Color.black);
         }
 
-        Audio.instance.PlayEffect(Sounds.gameStart);
+        Audio.instance.PlayEffect((int)Sounds.gameStart);
     }
 
     public void OnNetworkInitilization()

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Com.Peltaria.Common;
-using Facebook.Unity;
 using Com.Peltaria.Common.GamePlay;
 using NazaraUnityWrapper;
 using UnityEngine;

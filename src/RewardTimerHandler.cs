@@ -31,7 +31,7 @@ public class RewardTimerHandler : MonoBehaviour
 		if(!shouldTimerRun)
 			return;
 		// Nothing holds the count at zero; below zero, C# remainders give negative parts.
-		totalSeconds -= Time.deltaTime;
+		totalSeconds -= UnityEngine.Time.deltaTime;
 		totalSecondsInInt = (int)totalSeconds;
 		second = totalSecondsInInt % 60;
         minute = ((totalSecondsInInt % 3600)) / 60;

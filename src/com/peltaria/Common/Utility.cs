@@ -55,7 +55,7 @@ namespace Com.Peltaria.Common
         /// Serialises one game event to JSON; skipped turns default to 0, chat to empty and
         /// background flag to false when the event does not use them.
         /// </summary>
-        public static string CreateNetworkData(EventTypes eventTypes,int diceNumber,int tokenIndex, int skipperTurns = 0, string chatMessage = "", bool isAppInBackground = false)
+        public static string CreateNetworkData(EventTypes eventTypes,int diceNumber,int tokenIndex = 0, int skipperTurns = 0, string chatMessage = "", bool isAppInBackground = false)
         {
             return ConvertToString(new NetworkData
             {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Com.Peltaria.Common;
-using Google.Protobuf;
 using Nakama;
 using UnityEngine;
 using Utility = Com.Peltaria.Common.Utility;

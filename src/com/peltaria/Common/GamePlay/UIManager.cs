@@ -405,13 +405,13 @@ namespace Com.Peltaria.Common.GamePlay
         /// <summary>
         /// Buttons 0, 1 and 2 follow the parameter order: double dice, force six, redo.
         /// </summary>
-        public void powerUpsInteractibility(bool doubleDiceRequired,bool forceSixRequired,bool isRedoRequired){
+        public void powerUpsInteractibility(bool visibilityToggleable,bool visibility,bool glow){
             if (SceneManager.GetActiveScene().name.Equals("Ludo"))
             {
                 var powerUpUI = powerUps.GetComponent<PowerUpUI>();
-                powerUpUI.powerUpUIData[0].button.interactable = doubleDiceRequired;
-                powerUpUI.powerUpUIData[1].button.interactable = forceSixRequired;
-                powerUpUI.powerUpUIData[2].button.interactable = isRedoRequired;
+                powerUpUI.powerUpUIData[0].button.interactable = visibilityToggleable;
+                powerUpUI.powerUpUIData[1].button.interactable = visibility;
+                powerUpUI.powerUpUIData[2].button.interactable = glow;
             }
         }
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Com.Peltaria.Networking;
 using Com.PritaRix.MessageBox;
-using NazaraUnityWrapper.NAZARASDK;
+using static NazaraUnityWrapper.NAZARASDK;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -260,7 +260,7 @@ namespace Com.Peltaria.Common.Menu
 
 			// Falls back to a random index in 0..11 when no avatar index has been saved; the value
 			// is read but not used further here.
-			int avatarIndex = PlayerPrefs.GetInt("AvtaarIndex",Random.Range(0,12));
+			int avatarIndex = PlayerPrefs.GetInt("AvtarIndex",Random.Range(0,12));
 
 			if (NSDK.instance)
 			{

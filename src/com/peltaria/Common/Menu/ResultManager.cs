@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using Socket.Quobject.SocketIoClientDotNet.Client;
 using Com.Peltaria.Networking;
-using PeltaRia.NetworkingPM;
 using Com.Peltaria.Common.Menu;
 using Com.Peltaria.Common.GamePlay;
 using Com.PritaRix.MessageBox;
 using Com.Peltaria.Common;
-using Google.Protobuf;
 using com.peltaria.localization;
 
 namespace Com.Peltaria.Common.Menu

@@ -1,0 +1,15 @@
+namespace Com.Peltaria.Common
+{
+	/// <summary>
+	/// How a match is played: against the computer, on one device, online against a real player,
+	/// online against a bot, or in a private online room.
+	/// </summary>
+	public enum GameMode
+	{
+		SinglePlayer,
+		LocalMultiplayer,
+		RandomMultiplayer,
+		FakeMultiplayer,
+		PrivateMultiplayer
+	}
+}

@@ -1,0 +1,10 @@
+namespace Com.Peltaria.Common.GamePlay
+{
+    /// <summary>
+    /// Strength of a computer player.
+    /// </summary>
+    public enum AILevel
+    {
+        Hard
+    }
+}

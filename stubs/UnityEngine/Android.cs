@@ -1,0 +1,102 @@
+// Stand-in for the Unity engine's Android bridge (UnityEngine.AndroidJavaObject/Class/Proxy): there is no Java
+// here, so calls do nothing and return default values (a blank AndroidJavaObject where one is asked for).
+using System;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    /// <summary>A Java object: calls do nothing.</summary>
+    public class AndroidJavaObject : IDisposable
+    {
+        /// <summary>The Java class name given at creation.</summary>
+        internal readonly string className;
+
+        /// <summary>Stands for a new Java object of that class.</summary>
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            this.className = className;
+        }
+
+        private static T Blank<T>()
+        {
+            if (typeof(T) == typeof(AndroidJavaObject))
+            {
+                return (T)(object)new AndroidJavaObject("java.lang.Object");
+            }
+            return default(T);
+        }
+
+        /// <summary>Calls a void Java method: nothing happens.</summary>
+        public void Call(string methodName, params object[] args)
+        {
+        }
+
+        /// <summary>Calls a Java method: returns the default (a blank object for AndroidJavaObject).</summary>
+        public T Call<T>(string methodName, params object[] args)
+        {
+            return Blank<T>();
+        }
+
+        /// <summary>Calls a static void Java method: nothing happens.</summary>
+        public void CallStatic(string methodName, params object[] args)
+        {
+        }
+
+        /// <summary>Calls a static Java method: returns the default (a blank object for AndroidJavaObject).</summary>
+        public T CallStatic<T>(string methodName, params object[] args)
+        {
+            return Blank<T>();
+        }
+
+        /// <summary>Reads a static Java field: the default (a blank object for AndroidJavaObject).</summary>
+        public T GetStatic<T>(string fieldName)
+        {
+            return Blank<T>();
+        }
+
+        /// <summary>Releases the Java reference: nothing to release.</summary>
+        public void Dispose()
+        {
+        }
+    }
+
+    /// <summary>A Java class, for static calls and fields.</summary>
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        /// <summary>Stands for the Java class of that name.</summary>
+        public AndroidJavaClass(string className) : base(className)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A C# object implementing a Java interface, for callbacks from Java. Invoke calls the C# method of
+    /// that name (what Java would do).
+    /// </summary>
+    public class AndroidJavaProxy
+    {
+        /// <summary>The Java interface implemented.</summary>
+        public readonly AndroidJavaClass javaInterface;
+
+        /// <summary>Implements the Java interface of that name.</summary>
+        public AndroidJavaProxy(string javaInterface)
+        {
+            this.javaInterface = new AndroidJavaClass(javaInterface);
+        }
+
+        /// <summary>Calls the public method of that name and argument count, as a call from Java would.</summary>
+        public virtual AndroidJavaObject Invoke(string methodName, object[] args)
+        {
+            args = args ?? new object[0];
+            foreach (MethodInfo method in GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (method.Name == methodName && method.GetParameters().Length == args.Length)
+                {
+                    return method.Invoke(this, args) as AndroidJavaObject;
+                }
+            }
+            Debug.LogError("No such proxy method: " + GetType().Name + "." + methodName);
+            return null;
+        }
+    }
+}
