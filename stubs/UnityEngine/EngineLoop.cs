@@ -43,7 +43,7 @@ namespace UnityEngine
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         private static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
-        private static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
         private static HashSet<KeyCode> keysPending = new HashSet<KeyCode>();
         private static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         private static int deferDepth;
@@ -549,7 +549,7 @@ namespace UnityEngine
         /// <summary>Finds an instance method by name (any access, here or in a base class) taking argCount arguments (-1: any).</summary>
         internal static MethodInfo FindMethod(Type type, string name, int argCount)
         {
-            string key = type.AssemblyQualifiedName + ":" + name + ":" + argCount;
+            (Type, string, int) key = (type, name, argCount);
             if (methodCache.TryGetValue(key, out MethodInfo cached))
             {
                 return cached;

@@ -19,16 +19,10 @@ namespace UnityEngine.UI
             set { m_Interactable = value; }
         }
 
-        /// <summary>True when the control is interactable.</summary>
-        public virtual bool IsInteractable()
-        {
-            return m_Interactable;
-        }
-
         /// <summary>True when the user could operate it now: interactable, enabled and active in the hierarchy.</summary>
         protected bool CanBeUsed()
         {
-            return IsInteractable() && enabled && gameObject.activeInHierarchy;
+            return m_Interactable && enabled && gameObject.activeInHierarchy;
         }
     }
 

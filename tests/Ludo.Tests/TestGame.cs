@@ -1,0 +1,28 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Ludo.Tests
+{
+    /// <summary>
+    /// Starts each test on a fresh engine with preferences of its own and the host's scene builders.
+    /// </summary>
+    public static class TestGame
+    {
+        /// <summary>Clears every object and preference; registers the host's scenes.</summary>
+        public static void Reset()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "ludo-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(folder, "playerprefs.json"));
+            Environment.SetEnvironmentVariable("GPG_STORE", Path.Combine(folder, "gpgstore.json"));
+            Environment.SetEnvironmentVariable("UNITY_RANDOM_SEED", "7");
+            EngineLoop.Reset();
+            Host.Program.RegisterScenes();
+        }
+    }
+}
