@@ -15,14 +15,14 @@ namespace UnityEngine
     /// <summary>A logger that can be switched off.</summary>
     public interface ILogger
     {
-        /// <summary>When false, Debug.Log and the other Debug calls print nothing.</summary>
+        /// <summary>Kept only: the start prints every Debug line (see DESIGN).</summary>
         bool logEnabled { get; set; }
     }
 
     /// <summary>The default logger behind Debug.</summary>
     public class Logger : ILogger
     {
-        /// <summary>When false, Debug.Log and the other Debug calls print nothing.</summary>
+        /// <summary>Kept only: the start prints every Debug line (see DESIGN).</summary>
         public bool logEnabled { get; set; } = true;
     }
 
@@ -33,7 +33,7 @@ namespace UnityEngine
     {
         private static readonly Logger defaultLogger = new Logger();
 
-        /// <summary>The logger; logEnabled = false silences Debug, as in Unity.</summary>
+        /// <summary>The logger; its logEnabled is kept but silences nothing here.</summary>
         public static ILogger logger
         {
             get { return defaultLogger; }
@@ -47,10 +47,7 @@ namespace UnityEngine
 
         private static void Write(string prefix, object message)
         {
-            if (defaultLogger.logEnabled)
-            {
-                Console.Out.WriteLine(prefix + (message == null ? "Null" : message.ToString()));
-            }
+            Console.Out.WriteLine(prefix + (message == null ? "Null" : message.ToString()));
         }
 
         /// <summary>Prints the message.</summary>
