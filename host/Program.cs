@@ -39,9 +39,17 @@ namespace Host
                     continue;
                 }
                 Console.WriteLine("> " + line);
-                if (!Execute(line))
+                try
                 {
-                    break;
+                    if (!Execute(line))
+                    {
+                        break;
+                    }
+                }
+                catch (Exception e)
+                {
+                    // As Unity's console: the exception is logged and the game goes on.
+                    Debug.LogException(e);
                 }
             }
             Console.WriteLine("(host stopped)");

@@ -79,17 +79,17 @@ public class LocalizationManager : MonoBehaviour
     }
     /// <summary>
     /// Re-runs Start and OnEnable by hand so labels and input fields already on screen pick up the
-    /// new table and fonts.
+    /// new table and fonts. Entries destroyed with an earlier visit to the menu are skipped.
     /// </summary>
     public void ResetOnLanguageChange()
     {
         foreach (var item in localizableText)
         {
-            item.Start();
+            if (item) item.Start();
         }
         foreach (var item in localizedInputField)
         {
-            item.OnEnable();
+            if (item) item.OnEnable();
         }
     }
     private void InitilizeLanguage()

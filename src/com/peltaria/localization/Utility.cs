@@ -89,7 +89,7 @@ namespace com.peltaria.localization
             string half = string.Empty;
             if (!string.IsNullOrEmpty(modified_substring))
             {
-                int t = modified_substring.IndexOf("ि");
+                int t = modified_substring.IndexOf("ि", System.StringComparison.Ordinal);
                 // Each short i sign and its preceding consonant become the marker "ç" followed by
                 // the consonant; preceding halant-joined consonants are stepped over as well so
                 // the sign lands before the whole cluster.
@@ -104,7 +104,7 @@ namespace com.peltaria.localization
                         modified_substring = modified_substring.Replace(half + "ç", "ç" + half);
                         t -= 2;
                     }
-                    t = modified_substring.IndexOf("ि", t + 1);
+                    t = modified_substring.IndexOf("ि", t + 1, System.StringComparison.Ordinal);
                 }
                 string ya_pha = "ािीुूृेैोौं:ँॅ";
                 // Two trailing spaces let the reph scan read past the end of the string; they are
@@ -113,7 +113,7 @@ namespace com.peltaria.localization
                 modified_substring = modified_substring.Replace("/श्र्य/g", "ŸØ");
                 modified_substring = modified_substring.Replace("/त्र्य/g", "˜Ø");
 
-                int l = modified_substring.IndexOf("र्");
+                int l = modified_substring.IndexOf("र्", System.StringComparison.Ordinal);
                 while (l > 0)
                 {
                     char ch;
@@ -141,7 +141,7 @@ namespace com.peltaria.localization
                     // marking the reph position.
                     half = modified_substring.Substring(l + 2, ml - l - 1);
                     modified_substring = modified_substring.Replace("र्" + half, half + "ü");
-                    l = modified_substring.IndexOf("र्");
+                    l = modified_substring.IndexOf("र्", System.StringComparison.Ordinal);
                 }
                 modified_substring = modified_substring.Substring(0, modified_substring.Length - 2);
                 // Earlier entries are matched first, so multi-character clusters must stay ahead
