@@ -303,7 +303,7 @@ namespace Com.Peltaria.Ludo.GamePlay
 
         /// <summary>
         /// Maps a path index to a cell: 0..56 is direct, -1 is specialCell, below -1 wraps by
-        /// adding 51 (e.g. -3 becomes 48). Indices of 57 or more return null.
+        /// adding 52, the ring length (e.g. -3 becomes 49). Indices of 57 or more return null.
         /// </summary>
         private ICell GetCell(int index, ICell[] path, ICell specialCell)
         {
@@ -318,7 +318,7 @@ namespace Com.Peltaria.Ludo.GamePlay
             }
             if (index < -1)
             {
-                index += 51;
+                index += 52;
                 cell = path[index];
             }
             return cell;
