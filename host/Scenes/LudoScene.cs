@@ -500,7 +500,7 @@ namespace Host
             Button icon = SceneKit.Button("ChatIcon", go.transform);
             chat.chatIcon = icon.gameObject;
             chat.notificationBadge = SceneKit.Hidden("Badge", icon.transform);
-            chat.chatBubble = SceneKit.Hidden("ChatBubble", go.transform);
+            chat.chatBubble = SceneKit.Make("ChatBubble", go.transform);
             chat.chatBubble.AddComponent<ContentSizeFitter>();
             SceneKit.Text("Text", chat.chatBubble.transform);
             icon.onClick.AddListener(() =>
@@ -508,7 +508,6 @@ namespace Host
                 window.SetActive(true);
                 icon.gameObject.SetActive(false);
                 chat.notificationBadge.SetActive(false);
-                chat.chatBubble.SetActive(false);
                 chat.ResetAutoClose();
             });
         }

@@ -28,7 +28,7 @@
 // A closed connection is the client leaving: the server tells the other match members by match_presence.
 //
 // Callbacks and events run on a background thread (the connect task or the reader thread), as the
-// real client's do.
+// real client's do; an exception thrown by one is printed and the reader goes on.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -283,7 +283,15 @@ namespace Nakama
                 {
                     if (line.Length > 0)
                     {
-                        Dispatch(JsonNode.Parse(line).AsObject());
+                        try
+                        {
+                            Dispatch(JsonNode.Parse(line).AsObject());
+                        }
+                        catch (Exception e) when (!(e is IOException))
+                        {
+                            // A throwing handler must not end the reader (nor, on this thread, the process).
+                            Console.WriteLine("Nakama: a callback threw: " + e);
+                        }
                     }
                 }
             }
