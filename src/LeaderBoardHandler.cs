@@ -197,7 +197,7 @@ public class LeaderBoardHandler
         if (Social.localUser.authenticated)
         {
             PlayGamesPlatform.Instance.LoadScores(
-               "YOUR_LEADERBOARD_ID",
+               "LEADERBOARD_ID_PLACEHOLDER",
                 start,
                 count,
                 collection,
@@ -271,7 +271,7 @@ public class LeaderBoardHandler
         // The count is 0 and the request is centred on the player. Only PlayerScore is read from
         // the result.
         PlayGamesPlatform.Instance.LoadScores(
-            "YOUR_LEADERBOARD_ID",
+            "LEADERBOARD_ID_PLACEHOLDER",
             LeaderboardStart.PlayerCentered,
             0,
             LeaderboardCollection.Public,

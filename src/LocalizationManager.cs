@@ -51,6 +51,9 @@ public class LocalizationManager : MonoBehaviour
         }
         else if (instance != this)
         {
+            // The menu's copy hands its scene's labels and fields to the kept instance.
+            instance.localizableText = localizableText;
+            instance.localizedInputField = localizedInputField;
             Destroy(gameObject);
         }
         // Runs for duplicates as well; Destroy takes effect at the end of the frame, so marking
@@ -79,17 +82,17 @@ public class LocalizationManager : MonoBehaviour
     }
     /// <summary>
     /// Re-runs Start and OnEnable by hand so labels and input fields already on screen pick up the
-    /// new table and fonts. Entries destroyed with an earlier visit to the menu are skipped.
+    /// new table and fonts.
     /// </summary>
     public void ResetOnLanguageChange()
     {
         foreach (var item in localizableText)
         {
-            if (item) item.Start();
+            item.Start();
         }
         foreach (var item in localizedInputField)
         {
-            if (item) item.OnEnable();
+            item.OnEnable();
         }
     }
     private void InitilizeLanguage()

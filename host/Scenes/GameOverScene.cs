@@ -128,6 +128,10 @@ namespace Host
             ShowFloatUnit floatUnit = floatUnitAd.AddComponent<ShowFloatUnit>();
             SceneKit.Set(floatUnit, "floatUnitId", "gameover-float-unit");
             floatUnitAd.AddComponent<Button>().onClick.AddListener(floatUnit.ShowEnagagementWindow);
+            // The GreedyGame native unit; it too hides itself without a texture.
+            GameObject nativeUnitAd = SceneKit.Make("NativeUnitAd", canvas);
+            nativeUnitAd.AddComponent<Image>();
+            SceneKit.Set(nativeUnitAd.AddComponent<ShowNativeUnit>(), "nativeUnitId", "gameover-native-unit");
 
             SceneKit.Set(result, "winSprite", SceneKit.Sprite("WinMessage"));
             SceneKit.Set(result, "loseSprite", SceneKit.Sprite("LoseMessage"));

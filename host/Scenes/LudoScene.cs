@@ -424,8 +424,10 @@ namespace Host
         }
 
         /// <summary>
-        /// TutorialHandler with two steps: 0 "tap the dice" (the dice on the overlay), 1 "tap the
-        /// token" (seat 0's first token); the overlay TutorialAlpha; and the tutorial message panel.
+        /// TutorialHandler with four steps: 0 "tap the dice" and 1 "roll for a six" (the dice on the
+        /// overlay; 1 is the token step, whose roll is a six), 2 "tap the token" (seat 0's first token,
+        /// the only one that may move), 3 the tutorial message panel on the power-ups, whose OK ends the
+        /// tutorial; and the overlay TutorialAlpha.
         /// </summary>
         private static void MakeTutorial(GameObject firstToken, GameObject dice)
         {
@@ -436,42 +438,49 @@ namespace Host
             GameObject diceHint = SceneKit.Hidden("DiceHint", go.transform);
             diceHint.AddComponent<Canvas>();
             SceneKit.Text("Message", diceHint.transform, "Tap the dice to roll");
+            GameObject sixHint = SceneKit.Hidden("SixHint", go.transform);
+            sixHint.AddComponent<Canvas>();
+            SceneKit.Text("Message", sixHint.transform, "Roll again: a six brings a token out");
             GameObject tokenHint = SceneKit.Hidden("TokenHint", go.transform);
             tokenHint.AddComponent<Canvas>();
             SceneKit.Text("Message", tokenHint.transform, "Tap your token to bring it out");
 
-            TutorialList list = new TutorialList();
-            SceneKit.Set(list, "_tutorialList", new List<TutorialData>
-            {
-                TutorialStep(diceHint, dice),
-                TutorialStep(tokenHint, firstToken)
-            });
-            SceneKit.Set(list, "canvasAlpha", alpha);
-            SceneKit.Set(handler, "tutorialList", list);
-
             GameObject messagePanel = SceneKit.Hidden("TutorialMessage", go.transform);
+            messagePanel.AddComponent<Canvas>();
             TutorialMessageHandler messageHandler = messagePanel.AddComponent<TutorialMessageHandler>();
             TutorialMessageUI messageUI = new TutorialMessageUI
             {
                 messageIcon = SceneKit.Image("Icon", messagePanel.transform),
-                titleText = SceneKit.Text("Title", messagePanel.transform),
-                messageText = SceneKit.Text("Message", messagePanel.transform),
+                titleText = SceneKit.Text("Title", messagePanel.transform, "Power-ups"),
+                messageText = SceneKit.Text("Message", messagePanel.transform, "Double Dice, Forced Six and Redo: tap one on your turn"),
                 nextButton = SceneKit.Button("TutorialNext", messagePanel.transform, messageHandler.OnNextButtonClicked).gameObject,
                 okButton = SceneKit.Button("TutorialOK", messagePanel.transform, messageHandler.OnOKButtonClicked).gameObject
             };
             SceneKit.Set(messageHandler, "tutorialMessageUI", messageUI);
             SceneKit.Set(messageHandler, "messageList", new List<TutorialMessageData>());
+
+            TutorialList list = new TutorialList();
+            SceneKit.Set(list, "_tutorialList", new List<TutorialData>
+            {
+                TutorialStep(diceHint, dice),
+                TutorialStep(sixHint, dice),
+                TutorialStep(tokenHint, firstToken),
+                TutorialStep(messagePanel)
+            });
+            SceneKit.Set(list, "canvasAlpha", alpha);
+            SceneKit.Set(handler, "tutorialList", list);
         }
 
-        private static TutorialData TutorialStep(GameObject hint, GameObject highlighted)
+        /// <summary>A step showing the hint; highlighted objects go on the overlay, which only they need.</summary>
+        private static TutorialData TutorialStep(GameObject hint, params GameObject[] highlighted)
         {
             return new TutorialData
             {
                 listOfTutorials = new List<GameObject> { hint },
-                listOfGameObjects = new List<GameObject> { highlighted },
+                listOfGameObjects = new List<GameObject>(highlighted),
                 powerButtons = new List<GameObject>(),
                 interactibility = new List<bool>(),
-                transparentLayerNeeded = true
+                transparentLayerNeeded = highlighted.Length > 0
             };
         }
 

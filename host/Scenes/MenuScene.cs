@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Com.Peltaria.Common;
 using Com.Peltaria.Common.GamePlay;
 using Com.Peltaria.Common.Menu;
@@ -12,7 +13,8 @@ using UnityEngine.UI;
 namespace Host
 {
     /// <summary>
-    /// Builds scene 0 "Menu": the kept objects (only while they do not exist yet), the menu with its
+    /// Builds scene 0 "Menu": the kept objects (only while they do not exist yet; the LocalizationManager,
+    /// whose Awake picks the survivor, at every load), the menu with its
     /// buttons, the colour panel, the pass-and-play screen, the profile and language panel, settings,
     /// about and the pop-ups.
     /// </summary>
@@ -136,6 +138,7 @@ namespace Host
             share.onClick.AddListener(menu.OnShareButtonClicked);
             share.onClick.AddListener(() => share.gameObject.SendMessage("Share"));
             Label("Label", share.transform, "Share");
+            BuildWeeklyBoard(home, canvas, menu);
 
             InputField userName = BuildTokenSelection(tokenSelectionPanel, menu, backButton);
             GameObject passPlayPopUp = BuildPassAndPlay(passAndPlayScreen, backButton);
@@ -185,17 +188,15 @@ namespace Host
             menu.profileParent = avatarSelection;
             menu.avatarGlow = avatarGlow;
 
-            if (localization != null)
-            {
-                localization.localizableText = localizedTexts.ToArray();
-                localization.localizedInputField = localizedFields.ToArray();
-            }
+            localization.localizableText = localizedTexts.ToArray();
+            localization.localizedInputField = localizedFields.ToArray();
             SceneKit.End();
         }
 
         /// <summary>
-        /// SceneData, Audio, NSDK, LocalizationManager and AvtaarCollection, each built only when it
-        /// is not kept from an earlier visit. Returns the new LocalizationManager, or null if kept.
+        /// SceneData, Audio, NSDK and AvtaarCollection, each built only when it is not kept from an
+        /// earlier visit, and the scene's LocalizationManager, built every time: its Awake keeps the
+        /// first one and hands the kept one this scene's labels. Returns the new LocalizationManager.
         /// </summary>
         private static LocalizationManager BuildKeptObjects()
         {
@@ -228,25 +229,19 @@ namespace Host
                 SceneKit.Make<NSDK>("NSDK");
             }
 
-            LocalizationManager localization = null;
-            if (LocalizationManager.instance == null)
+            LocalizationManager localization = SceneKit.Make<LocalizationManager>("LocalizationManager");
+            localization.fontFiles = new[]
             {
-                localization = SceneKit.Make<LocalizationManager>("LocalizationManager");
-                localization.fontFiles = new[]
-                {
-                    new Font { name = "Chanakya" }, new Font { name = "English" }, new Font { name = "Indonesian" }
-                };
-                Array languages = Enum.GetValues(typeof(SupportedLanguages));
-                TextAsset[] files = new TextAsset[languages.Length];
-                foreach (SupportedLanguages language in languages)
-                {
-                    string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Languages", language + ".json");
-                    files[(int)language] = new TextAsset(File.ReadAllText(path)) { name = language.ToString() };
-                }
-                localization.jsonFileToLoad = files;
-                localization.localizableText = new LocalizedText[0];
-                localization.localizedInputField = new LocalizedInputField[0];
+                new Font { name = "Chanakya" }, new Font { name = "English" }, new Font { name = "Indonesian" }
+            };
+            Array languages = Enum.GetValues(typeof(SupportedLanguages));
+            TextAsset[] files = new TextAsset[languages.Length];
+            foreach (SupportedLanguages language in languages)
+            {
+                string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Languages", language + ".json");
+                files[(int)language] = new TextAsset(File.ReadAllText(path)) { name = language.ToString() };
             }
+            localization.jsonFileToLoad = files;
 
             if (AvtaarCollection.instance == null)
             {
@@ -358,6 +353,39 @@ namespace Host
             language.onClick.AddListener(avatarHandler.EnableLanguageWindow);
             Label("Label", language.transform, "Language");
             CloseButton(t, backButton);
+        }
+
+        /// <summary>
+        /// The weekly rewards board, opened from the menu: the week's countdown (RewardTimerHandler), ten
+        /// rows and the player's own row (LeaderboardPlayer each), filled by RewardsInitilization when shown.
+        /// </summary>
+        private static void BuildWeeklyBoard(Transform home, Transform canvas, MenuManager menu)
+        {
+            GameObject board = SceneKit.Hidden("WeeklyBoard", canvas);
+            Transform t = board.transform;
+            Label("Title", t, "Leaderboard");
+            RewardTimerHandler timer = SceneKit.Make<RewardTimerHandler>("Countdown", t);
+            timer.days = SceneKit.Text("Days", timer.transform);
+            timer.hours = SceneKit.Text("Hours", timer.transform);
+            timer.minutes = SceneKit.Text("Minutes", timer.transform);
+            timer.seconds = SceneKit.Text("Seconds", timer.transform);
+            // Com.Peltaria.Rewards is named in full: its Time class would hide UnityEngine.Time here.
+            Com.Peltaria.Rewards.LeaderboardPlayer[] rows = new Com.Peltaria.Rewards.LeaderboardPlayer[11];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                rows[i] = SceneKit.Make<Com.Peltaria.Rewards.LeaderboardPlayer>(i < 10 ? "Row" + (i + 1) : "OwnRow", t);
+                SceneKit.Set(rows[i], "rank", SceneKit.Text("Rank", rows[i].transform));
+                SceneKit.Set(rows[i], "playerName", SceneKit.Text("Name", rows[i].transform));
+                SceneKit.Set(rows[i], "scores", SceneKit.Text("Score", rows[i].transform));
+            }
+            RewardsInitilization rewards = board.AddComponent<RewardsInitilization>();
+            SceneKit.Set(rewards, "topPlayers", rows.Take(10).ToArray());
+            SceneKit.Set(rewards, "currentPlayer", rows[10]);
+            SceneKit.Button("CloseButton", t, () => board.SetActive(false));
+
+            Button open = SceneKit.Button("WeeklyBoardButton", home, () => menu.PlaySoundEffect(0));
+            open.onClick.AddListener(() => board.SetActive(true));
+            SceneKit.Text("Label", open.transform, "Weekly Rewards");
         }
 
         /// <summary>About: a title, a text and a close button.</summary>

@@ -2,7 +2,9 @@
 // called members only. The player is the environment variable GPG_USER (default: the OS user name);
 // reported scores, the players seen and unlocked achievements are kept in the JSON file named by
 // GPG_STORE (default "gpgstore.json" in the current directory), so several runs share one leaderboard.
-// The Play Games screens are printed with Debug.Log. All players count as public (no circles).
+// The Play Games screens are printed with Debug.Log. All players count as public (no circles). Signing in
+// needs the network: while the device is offline (NAZARA_OFFLINE=1, the flag the Nazara stand-in's
+// isOnline reads) it fails.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -65,13 +67,19 @@ namespace GooglePlayGames
         }
 
         /// <summary>
-        /// Signs the local player (GPG_USER, else the OS user name) in and calls back true. There is no
-        /// prompt, so silent changes nothing.
+        /// Signs the local player (GPG_USER, else the OS user name) in and calls back true; calls back
+        /// false while offline. There is no prompt, so silent changes nothing.
         /// </summary>
         public void Authenticate(Action<bool> callback, bool silent)
         {
             if (userId == null)
             {
+                if (Environment.GetEnvironmentVariable("NAZARA_OFFLINE") == "1")
+                {
+                    Debug.Log("Play Games: sign-in failed, no network");
+                    callback(false);
+                    return;
+                }
                 string name = Environment.GetEnvironmentVariable("GPG_USER");
                 string id = string.IsNullOrEmpty(name) ? Environment.UserName : name;
                 Change(store => store.Users[id] = id);

@@ -28,18 +28,20 @@ namespace GreedyGame.Runtime
         }
 
         /// <summary>
-        /// Gives the float unit's texture to the callback: null, as no campaign is loaded.
+        /// Gives the float unit's texture to the callback: null, as no campaign is loaded (printed).
         /// </summary>
         public void getFloatUnitTexture(string unitId, Action<string, Texture2D> onTextureReceived)
         {
+            Debug.Log("GreedyGame: no campaign for float unit " + unitId);
             onTextureReceived(unitId, null);
         }
 
         /// <summary>
-        /// Gives the native unit's texture to the callback: null, as no campaign is loaded.
+        /// Gives the native unit's texture to the callback: null, as no campaign is loaded (printed).
         /// </summary>
         public void getNativeUnitTexture(string unitId, Action<string, Texture2D> onTextureReceived)
         {
+            Debug.Log("GreedyGame: no campaign for native unit " + unitId);
             onTextureReceived(unitId, null);
         }
 

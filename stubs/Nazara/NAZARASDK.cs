@@ -1,7 +1,11 @@
 // Stand-in for the Nazara ad and analytics SDK facade (NazaraUnityWrapper.NAZARASDK): plain, called members
-// only. No ad is available unless NAZARASDK.Mediation.adAvailable / videoAvailable are set (or the
-// environment variable NAZARA_ADS=1); there are no reward campaigns. The SDK answers through the
-// callback proxies the game hands in (AndroidJavaProxy.Invoke, as a call from Java).
+// only. Interstitials: once Mediation.init has run, one is ready (the ad network fills every request), so
+// showAd "shows" it (printed) whenever the game asks; a test may set Mediation.adAvailable false.
+// Rewarded videos likewise: once Mediation.init has run one is ready, and showVideo plays it to its end
+// at once (onShowVideo, onVideoFinished, onVideoClosed, as the SDK's VideoCallback gets them), so the
+// game's reward runs; watching an ad is no purchase. A test may set Mediation.videoAvailable false (the
+// game then says "No Ad Available"). There are no reward campaigns. Analytics events are printed with their values.
+// The SDK answers through the callback proxies the game hands in (AndroidJavaProxy.Invoke, as a call from Java).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +25,6 @@ namespace NazaraUnityWrapper
         public static class Util
         {
             private static readonly string sessionId = Guid.NewGuid().ToString("N");
-            private static bool permissionsGranted;
             private static bool sessionCounted;
 
             /// <summary>True unless the environment variable NAZARA_OFFLINE is 1.</summary>
@@ -30,16 +33,16 @@ namespace NazaraUnityWrapper
                 return Environment.GetEnvironmentVariable("NAZARA_OFFLINE") != "1";
             }
 
-            /// <summary>Whether askPermission has granted the app's permissions.</summary>
+            /// <summary>Whether askPermission has granted the app's permissions: kept in PlayerPrefs, as Android keeps a grant.</summary>
             public static bool hasPermissionGranted(string permission)
             {
-                return permissionsGranted;
+                return PlayerPrefs.GetInt("NAZARA_PERMISSIONS_GRANTED") == 1;
             }
 
             /// <summary>Asks for the app's permissions: the user grants them; the observer's onAskPermission gets true.</summary>
             public static void askPermission(AndroidJavaObject context, AndroidJavaProxy observer)
             {
-                permissionsGranted = true;
+                PlayerPrefs.SetInt("NAZARA_PERMISSIONS_GRANTED", 1);
                 observer.Invoke("onAskPermission", new object[] { true });
             }
 
@@ -132,11 +135,11 @@ namespace NazaraUnityWrapper
         /// </summary>
         public static class Mediation
         {
-            /// <summary>Whether an interstitial is in stock (after init).</summary>
-            public static bool adAvailable = Environment.GetEnvironmentVariable("NAZARA_ADS") == "1";
+            /// <summary>Whether an interstitial is in stock after init: one is, unless a test says not.</summary>
+            public static bool adAvailable = true;
 
-            /// <summary>Whether a rewarded video is in stock (after init).</summary>
-            public static bool videoAvailable = Environment.GetEnvironmentVariable("NAZARA_ADS") == "1";
+            /// <summary>Whether a rewarded video is in stock after init: one is, unless a test says not.</summary>
+            public static bool videoAvailable = true;
 
             private static AndroidJavaProxy videoCallback;
             private static AndroidJavaProxy interstitialCallback;

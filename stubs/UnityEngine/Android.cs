@@ -1,6 +1,9 @@
 // Stand-in for the Unity engine's Android bridge (UnityEngine.AndroidJavaObject/Class/Proxy): there is no Java
-// here, so calls do nothing and return default values (a blank AndroidJavaObject where one is asked for).
+// here, so calls do nothing and return default values (a blank AndroidJavaObject where one is asked for). A
+// static string field reads as its class and field name; an object keeps the calls made on it, and
+// startActivity prints the intent it is given with those calls (a share shows its extras).
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
@@ -10,6 +13,9 @@ namespace UnityEngine
     {
         /// <summary>The Java class name given at creation.</summary>
         internal readonly string className;
+
+        /// <summary>The calls made on this object, as "method(args)".</summary>
+        private readonly List<string> calls = new List<string>();
 
         /// <summary>Stands for a new Java object of that class.</summary>
         public AndroidJavaObject(string className, params object[] args)
@@ -26,14 +32,19 @@ namespace UnityEngine
             return default(T);
         }
 
-        /// <summary>Calls a void Java method: nothing happens.</summary>
+        /// <summary>Calls a void Java method: nothing happens; startActivity prints the intent.</summary>
         public void Call(string methodName, params object[] args)
         {
+            if (methodName == "startActivity" && args.Length > 0 && args[0] is AndroidJavaObject intent)
+            {
+                Debug.Log("Android: startActivity " + intent.className + " " + string.Join(" ", intent.calls));
+            }
         }
 
         /// <summary>Calls a Java method: returns the default (a blank object for AndroidJavaObject).</summary>
         public T Call<T>(string methodName, params object[] args)
         {
+            calls.Add(methodName + "(" + string.Join(", ", args) + ")");
             return Blank<T>();
         }
 
@@ -48,9 +59,13 @@ namespace UnityEngine
             return Blank<T>();
         }
 
-        /// <summary>Reads a static Java field: the default (a blank object for AndroidJavaObject).</summary>
+        /// <summary>Reads a static Java field: the default (a blank object for AndroidJavaObject, "Class.FIELD" for a string).</summary>
         public T GetStatic<T>(string fieldName)
         {
+            if (typeof(T) == typeof(string))
+            {
+                return (T)(object)(className + "." + fieldName);
+            }
             return Blank<T>();
         }
 

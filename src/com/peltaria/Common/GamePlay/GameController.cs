@@ -1223,7 +1223,7 @@ namespace Com.Peltaria.Common.GamePlay
             {
                 Audio.instance.StopEffect();
                 Dice.Reset();
-                // An unplayable roll still uses up an active DoubleDice.
+                // An unplayable roll disarms an active DoubleDice without spending it.
                 if (IsDoubleDicePowerUp(diceNumber))
                 {
                     players[gameLogic.CurrentPlayerTurn].DisablePowerUp(Ludo.GamePlay.Powerups.PowerUpType.DoubleDice);
@@ -1319,6 +1319,7 @@ namespace Com.Peltaria.Common.GamePlay
             {
                 diceData.IsForced = true;
                 diceData.ForcedNumber = 6;
+                UsePowerUp(Ludo.GamePlay.Powerups.PowerUpType.ForcedSix);
             }
             diceData.Players = players;
             diceData.OnDiceRollOver = (int diceNumber) =>
@@ -1331,9 +1332,9 @@ namespace Com.Peltaria.Common.GamePlay
                         Debug.LogError("Tutorial Status : " + diceData.IsTutorialRunning);
                         if (diceData.IsTutorialRunning)
                         {
-                            // The first human roll while the tutorial runs shows the power-up hint
-                            // once and does not play the roll. Later tutorial rolls play normally.
-                            if (PlayerPrefs.GetInt(powerUpPreference) == 0)
+                            // The first human Ludo roll while the tutorial runs shows the power-up
+                            // hint once and does not play the roll. Other rolls play normally.
+                            if (PlayerPrefs.GetInt(powerUpPreference) == 0 && sceneData.GameType != GameType.Snake)
                             {
                                 PlayerPrefs.SetInt(powerUpPreference, 1);
                                 uiManager.powerUpTutorialIndicator.SetActive(true);
