@@ -99,7 +99,11 @@ namespace UnityEngine
             this.javaInterface = new AndroidJavaClass(javaInterface);
         }
 
-        /// <summary>Calls the public method of that name and argument count, as a call from Java would.</summary>
+        /// <summary>
+        /// Calls the public method of that name and argument count, as a call from Java would. An
+        /// exception in the callback is logged and stays on the Java side, not in the code that made
+        /// the SDK call.
+        /// </summary>
         public virtual AndroidJavaObject Invoke(string methodName, object[] args)
         {
             args = args ?? new object[0];
@@ -107,7 +111,15 @@ namespace UnityEngine
             {
                 if (method.Name == methodName && method.GetParameters().Length == args.Length)
                 {
-                    return method.Invoke(this, args) as AndroidJavaObject;
+                    try
+                    {
+                        return method.Invoke(this, args) as AndroidJavaObject;
+                    }
+                    catch (TargetInvocationException e)
+                    {
+                        Debug.LogException(e.InnerException);
+                        return null;
+                    }
                 }
             }
             Debug.LogError("No such proxy method: " + GetType().Name + "." + methodName);

@@ -70,7 +70,7 @@ namespace Com.Peltaria.Ludo.GamePlay.Powerups
         public void HideTimerOnVideo(int index)
         {
             GameObject watcVideo = powerUpUIData[index].glow.transform.parent.GetChild(3).gameObject;
-            watcVideo.GetComponentInChildren<PowerUpEnableTimer>().gameObject.SetActive(false);
+            watcVideo.GetComponentInChildren<PowerUpEnableTimer>(true).gameObject.SetActive(false);
         }
 
         /// <summary>
