@@ -3,8 +3,10 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using Com.Peltaria.Common.GamePlay;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Host
@@ -16,6 +18,9 @@ namespace Host
     public static class SceneKit
     {
         private static readonly List<GameObject> pendingRoots = new List<GameObject>();
+
+        /// <summary>Seconds the dice's rolling clip runs before its end event.</summary>
+        private const float DiceClipLength = 0.6f;
 
         /// <summary>A new object with a RectTransform; a root stays inactive until End.</summary>
         public static GameObject Make(string name, Transform parent = null)
@@ -118,6 +123,45 @@ namespace Host
                 sprites[i] = Sprite(prefix + i);
             }
             return sprites;
+        }
+
+        /// <summary>
+        /// The dice both boards share (one prefab in Unity): a Button "Dice" with DiceRoll's own
+        /// Animator ("Start" trigger, no event), and its child "DiceImage" whose rolling clip's
+        /// Animator sends OnDiceAnimationCompleted to DiceAnimationHandler only, with the faces
+        /// Face1 to Face6.
+        /// </summary>
+        public static DiceRoll Dice(Transform parent)
+        {
+            Button button = Button("Dice", parent);
+            GameObject dice = button.gameObject;
+            dice.AddComponent<EventTrigger>();
+            dice.AddComponent<Animator>();
+            DiceRoll diceRoll = dice.AddComponent<DiceRoll>();
+            Image diceImage = Image("DiceImage", dice.transform);
+            Animator clipAnimator = diceImage.gameObject.AddComponent<Animator>();
+            foreach (string trigger in new[] { "Start", "StartDouble", "StartSix" })
+            {
+                clipAnimator.AddEvent(trigger, "OnDiceAnimationCompleted", DiceClipLength);
+            }
+            DiceAnimationHandler animationHandler = diceImage.gameObject.AddComponent<DiceAnimationHandler>();
+            animationHandler.animator = clipAnimator;
+            animationHandler.parent = dice.transform;
+            GameObject[] faces = new GameObject[6];
+            for (int n = 1; n <= 6; n++)
+            {
+                faces[n - 1] = Text("Face" + n, diceImage.transform, n.ToString()).gameObject;
+                faces[n - 1].SetActive(n == 1);
+            }
+            Set(diceRoll, "dices", faces);
+            Set(diceRoll, "diceAnimationHandler", animationHandler);
+            Set(diceRoll, "diceImage", diceImage);
+            Set(diceRoll, "whiteDice", Sprite("WhiteDice"));
+            Set(diceRoll, "redDice", Sprite("RedDice"));
+            Set(diceRoll, "circles", new Image[0]);
+            Set(diceRoll, "doubleSprites", Sprites("DoubleDice", 6));
+            Set(diceRoll, "diceAnimator", clipAnimator);
+            return diceRoll;
         }
     }
 }

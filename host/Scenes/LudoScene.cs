@@ -21,7 +21,6 @@ namespace Host
         private const int RingSize = 52;
         private const int SeatStride = 13;
         private const int StarOffset = 8;
-        private const float DiceClipLength = 0.6f;
 
         private static readonly string[] ColorNames = { "Blue", "Red", "Green", "Yellow" };
         private static readonly Color[] SeatColors =
@@ -97,39 +96,12 @@ namespace Host
                 MakeDiceParent(k, seats[k]);
             }
 
-            // The dice: DiceRoll's own Animator ("Start" trigger, no event) on Dice; the rolling
-            // clip's Animator, whose end sends OnDiceAnimationCompleted, on DiceImage only.
-            GameObject diceObject = SceneKit.Make("Dice");
-            diceObject.AddComponent<Image>();
-            Button diceButton = diceObject.AddComponent<Button>();
-            diceObject.AddComponent<EventTrigger>();
+            // The dice, with a canvas of its own so it draws over the seat it moves to.
+            DiceRoll diceRoll = SceneKit.Dice(null);
+            GameObject diceObject = diceRoll.gameObject;
+            Button diceButton = diceObject.GetComponent<Button>();
+            Image diceImage = diceObject.transform.Find("DiceImage").GetComponent<Image>();
             diceObject.AddComponent<Canvas>();
-            diceObject.AddComponent<Animator>();
-            DiceRoll diceRoll = diceObject.AddComponent<DiceRoll>();
-            GameObject diceImageObject = SceneKit.Make("DiceImage", diceObject.transform);
-            Image diceImage = diceImageObject.AddComponent<Image>();
-            Animator clipAnimator = diceImageObject.AddComponent<Animator>();
-            foreach (string trigger in new[] { "Start", "StartDouble", "StartSix" })
-            {
-                clipAnimator.AddEvent(trigger, "OnDiceAnimationCompleted", DiceClipLength);
-            }
-            DiceAnimationHandler animationHandler = diceImageObject.AddComponent<DiceAnimationHandler>();
-            animationHandler.animator = clipAnimator;
-            animationHandler.parent = diceObject.transform;
-            GameObject[] faces = new GameObject[6];
-            for (int n = 1; n <= 6; n++)
-            {
-                faces[n - 1] = SceneKit.Text("Face" + n, diceImageObject.transform, n.ToString()).gameObject;
-                faces[n - 1].SetActive(n == 1);
-            }
-            SceneKit.Set(diceRoll, "dices", faces);
-            SceneKit.Set(diceRoll, "diceAnimationHandler", animationHandler);
-            SceneKit.Set(diceRoll, "diceImage", diceImage);
-            SceneKit.Set(diceRoll, "whiteDice", SceneKit.Sprite("WhiteDice"));
-            SceneKit.Set(diceRoll, "redDice", SceneKit.Sprite("RedDice"));
-            SceneKit.Set(diceRoll, "circles", new Image[0]);
-            SceneKit.Set(diceRoll, "doubleSprites", SceneKit.Sprites("DoubleDice", 6));
-            SceneKit.Set(diceRoll, "diceAnimator", clipAnimator);
 
             // Power-ups (seat 0's): one slot per PowerUpType, children [0] glow, [1] button,
             // [2] normal look, [3] watch-video with its loading timer, [4] the use timer.
@@ -293,7 +265,7 @@ namespace Host
             SceneKit.End();
         }
 
-        /// <summary>A path cell with its "Step(Clone)" child; cells that get recoloured carry an Image.</summary>
+        /// <summary>A path cell (its Awake makes the "Step(Clone)" child); cells that get recoloured carry an Image.</summary>
         private static Cell MakeCell(string name, Transform parent, CellType type, bool withImage)
         {
             GameObject go = SceneKit.Make(name, parent);
@@ -304,9 +276,6 @@ namespace Host
             Cell cell = go.AddComponent<Cell>();
             SceneKit.Set(cell, "cellType", type);
             go.AddComponent<MultipleTokenHandler>();
-            GameObject step = SceneKit.Make("Step(Clone)", go.transform);
-            step.AddComponent<Image>();
-            step.AddComponent<Animator>();
             return cell;
         }
 

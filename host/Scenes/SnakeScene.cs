@@ -92,34 +92,8 @@ namespace Host
                 SceneKit.Set(player, "path", path);
             }
 
-            // The dice: DiceRoll's own Animator gets no event; the handler's Animator sends the clip's end.
-            Button dice = SceneKit.Button("Dice", canvas, controller.OnDiceClicked);
-            dice.gameObject.AddComponent<EventTrigger>();
-            dice.gameObject.AddComponent<Animator>();
-            DiceRoll diceRoll = dice.gameObject.AddComponent<DiceRoll>();
-            Image diceImage = SceneKit.Image("DiceImage", dice.transform);
-            Animator diceAnimator = diceImage.gameObject.AddComponent<Animator>();
-            foreach (string trigger in new[] { "Start", "StartDouble", "StartSix" })
-            {
-                diceAnimator.AddEvent(trigger, "OnDiceAnimationCompleted", 0.6f);
-            }
-            DiceAnimationHandler handler = diceImage.gameObject.AddComponent<DiceAnimationHandler>();
-            handler.animator = diceAnimator;
-            handler.parent = dice.transform;
-            GameObject[] faces = new GameObject[6];
-            for (int n = 0; n < 6; n++)
-            {
-                faces[n] = n == 0 ? SceneKit.Make("Face1", diceImage.transform) : SceneKit.Hidden("Face" + (n + 1), diceImage.transform);
-                SceneKit.Text("Number", faces[n].transform, (n + 1).ToString());
-            }
-            SceneKit.Set(diceRoll, "dices", faces);
-            SceneKit.Set(diceRoll, "diceAnimationHandler", handler);
-            SceneKit.Set(diceRoll, "diceImage", diceImage);
-            SceneKit.Set(diceRoll, "whiteDice", SceneKit.Sprite("WhiteDice"));
-            SceneKit.Set(diceRoll, "redDice", SceneKit.Sprite("RedDice"));
-            SceneKit.Set(diceRoll, "circles", new Image[0]);
-            SceneKit.Set(diceRoll, "doubleSprites", SceneKit.Sprites("DoubleDice", 6));
-            SceneKit.Set(diceRoll, "diceAnimator", diceAnimator);
+            Button dice = SceneKit.Dice(canvas).GetComponent<Button>();
+            dice.onClick.AddListener(controller.OnDiceClicked);
 
             // Seat sockets around the board: [0] Name (LocalizedText "P<n>"), [1] Glow (whose turn), [2] Avatar;
             // each with the pass-and-play "tap the dice" indicator.
