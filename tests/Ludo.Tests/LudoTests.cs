@@ -21,14 +21,7 @@ namespace Ludo.Tests
         {
             TestGame.Reset();
             PreferenceManager.IsTutorialCompleted = true;
-            SceneManager.LoadScene(0);
-            EngineLoop.Run(1);
-            SceneData data = Object.FindObjectOfType<SceneData>();
-            data.GameMode = GameMode.SinglePlayer;
-            data.GameType = GameType.Ludo;
-            data.Players.Clear();
-            data.Players.Add(new PlayerData { Name = "Ann", ColorType = ColorType.Red });
-            data.Players.Add(new PlayerData { Name = "Bot", ColorType = ColorType.Blue });
+            TestGame.MenuThenVsComputer(GameType.Ludo, new PlayerData { Name = "Bot", ColorType = ColorType.Blue });
             SceneManager.LoadScene(2);
             EngineLoop.Run(1);
         }

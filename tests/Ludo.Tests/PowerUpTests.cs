@@ -22,15 +22,8 @@ namespace Ludo.Tests
             TestGame.Reset();
             PreferenceManager.IsTutorialCompleted = tutorialDone;
             PlayerPrefs.SetFloat("PowerUpTimer", refill ? 1f : 30f);
-            SceneManager.LoadScene(0);
-            EngineLoop.Run(1);
+            TestGame.MenuThenVsComputer(GameType.Ludo, new PlayerData { Name = "Bot", ColorType = ColorType.Blue });
             NSDK.instance.AskPermissions();
-            SceneData data = Object.FindObjectOfType<SceneData>();
-            data.GameMode = GameMode.SinglePlayer;
-            data.GameType = GameType.Ludo;
-            data.Players.Clear();
-            data.Players.Add(new PlayerData { Name = "Ann", ColorType = ColorType.Red });
-            data.Players.Add(new PlayerData { Name = "Bot", ColorType = ColorType.Blue });
             SceneManager.LoadScene(2);
             EngineLoop.Run(1.5f);
             PlayerPrefs.SetFloat("PowerUpTimer", 30f);

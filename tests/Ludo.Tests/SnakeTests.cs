@@ -17,14 +17,7 @@ namespace Ludo.Tests
         private static void StartVsComputer()
         {
             TestGame.Reset();
-            SceneManager.LoadScene(0);
-            EngineLoop.Run(1);
-            SceneData data = Object.FindObjectOfType<SceneData>();
-            data.GameMode = GameMode.SinglePlayer;
-            data.GameType = GameType.Snake;
-            data.Players.Clear();
-            data.Players.Add(new PlayerData { Name = "Ann", ColorType = ColorType.Red });
-            data.Players.Add(new PlayerData { Name = "Comp", ColorType = ColorType.Green });
+            TestGame.MenuThenVsComputer(GameType.Snake, new PlayerData { Name = "Comp", ColorType = ColorType.Green });
             SceneManager.LoadScene(3);
             EngineLoop.Run(1);
         }
