@@ -65,6 +65,8 @@ namespace Host
             switch (verb)
             {
                 case "quit":
+                    // As closing the app: the engine's quit, so OnApplicationQuit reaches the game.
+                    Application.Quit();
                     return false;
                 case "wait":
                     EngineLoop.Run(float.Parse(rest, CultureInfo.InvariantCulture));
@@ -177,7 +179,7 @@ namespace Host
             return parent == null ? go.name : PathOf(parent.gameObject) + "/" + go.name;
         }
 
-        /// <summary>The active objects under NAME (or all) that show a text or take a tap.</summary>
+        /// <summary>The active objects under NAME (or all) that show a text or a picture or take a tap.</summary>
         public static string Show(string name)
         {
             StringBuilder sb = new StringBuilder();
@@ -205,7 +207,12 @@ namespace Host
             Toggle toggle = go.GetComponent<Toggle>();
             InputField input = go.GetComponent<InputField>();
             Dropdown dropdown = go.GetComponent<Dropdown>();
+            Image image = go.GetComponent<Image>();
             string what = "";
+            if (image != null && image.sprite != null)
+            {
+                what += " [image " + image.sprite.name + "]";
+            }
             if (button != null)
             {
                 what += button.interactable ? " [button]" : " [button, not interactable]";

@@ -31,8 +31,8 @@ public class NSDK : MonoBehaviour
     /// </summary>
     private static string RM_GAME_ID = "8";
     /// <summary>
-    /// Set by the caller before ShowVideo; onVideoFinished invokes it without a null check, so
-    /// leaving it unset throws there.
+    /// Set by the caller before ShowVideo; onVideoFinished invokes it only when something is
+    /// subscribed.
     /// </summary>
     public Action onVideoEnd;
     public static bool showAdsFlag;
@@ -240,9 +240,8 @@ public class NSDK : MonoBehaviour
 
     public void onVideoFinished(Dictionary<string, string> dic)
     {
-        // No callback fires on the StarReward scene; anywhere else onVideoEnd must be set or the
-        // call throws.
-        if (SceneManager.GetActiveScene().buildIndex != (int)Scenes.StarReward)
+        // No callback fires on the StarReward scene, nor where nothing is subscribed to onVideoEnd.
+        if (SceneManager.GetActiveScene().buildIndex != (int)Scenes.StarReward && onVideoEnd != null)
         {
                 onVideoEnd.Invoke();
         }

@@ -12,7 +12,7 @@ public class RewardTimerHandler : MonoBehaviour
 	/// <summary>
 	/// Starts at 200000 seconds, which displays as 02 days, 07 hours, 33 minutes, 20 seconds.
 	/// </summary>
-	private float totalSeconds =  200000;
+	private double totalSeconds =  200000;
 
 	private void OnEnable()
 	{

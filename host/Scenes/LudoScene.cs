@@ -133,7 +133,8 @@ namespace Host
             // Profile frames: [0] the local player, [1] the opponent (seat 2), whose avatar is shown.
             GameObject profiles = SceneKit.Make("Profiles");
             RectTransform playerFrame = SceneKit.Make("PlayerFrame", profiles.transform).GetComponent<RectTransform>();
-            SceneKit.Image("PlayerAvatar", playerFrame);
+            Image playerAvatar = SceneKit.Image("PlayerAvatar", playerFrame);
+            playerAvatar.gameObject.AddComponent<GetProfilePic>().onScreenPic = playerAvatar;
             RectTransform opponentFrame = SceneKit.Make("OpponentFrame", profiles.transform).GetComponent<RectTransform>();
             Image opponentAvatar = SceneKit.Image("OpponentAvatar", opponentFrame);
 

@@ -1,10 +1,10 @@
 // Stand-in for the Nazara ad and analytics SDK facade (NazaraUnityWrapper.NAZARASDK): plain, called members
-// only. Interstitials: once Mediation.init has run, one is ready (the ad network fills every request), so
-// showAd "shows" it (printed) whenever the game asks; a test may set Mediation.adAvailable false.
-// Rewarded videos likewise: once Mediation.init has run one is ready, and showVideo plays it to its end
-// at once (onShowVideo, onVideoFinished, onVideoClosed, as the SDK's VideoCallback gets them), so the
-// game's reward runs; watching an ad is no purchase. A test may set Mediation.videoAvailable false (the
-// game then says "No Ad Available"). There are no reward campaigns. Analytics events are printed with their values.
+// only. Interstitials: once Mediation.init has run, one is ready while the device is online (the ad network
+// fills every request), so showAd "shows" it (printed) whenever the game asks. Rewarded videos likewise:
+// once Mediation.init has run one is ready while online, and showVideo plays it to its end at once
+// (onShowVideo, onVideoFinished, onVideoClosed, as the SDK's VideoCallback gets them), so the game's reward
+// runs; watching an ad is no purchase. Offline (NAZARA_OFFLINE=1) there is no video and no interstitial.
+// There are no reward campaigns. Analytics events are printed with their values.
 // The SDK answers through the callback proxies the game hands in (AndroidJavaProxy.Invoke, as a call from Java).
 using System;
 using System.Collections.Generic;
@@ -135,12 +135,6 @@ namespace NazaraUnityWrapper
         /// </summary>
         public static class Mediation
         {
-            /// <summary>Whether an interstitial is in stock after init: one is, unless a test says not.</summary>
-            public static bool adAvailable = true;
-
-            /// <summary>Whether a rewarded video is in stock after init: one is, unless a test says not.</summary>
-            public static bool videoAvailable = true;
-
             private static AndroidJavaProxy videoCallback;
             private static AndroidJavaProxy interstitialCallback;
 
@@ -151,16 +145,16 @@ namespace NazaraUnityWrapper
                 Mediation.interstitialCallback = interstitialCallback;
             }
 
-            /// <summary>True when init has run and an interstitial is in stock.</summary>
+            /// <summary>True when init has run and the device is online: an interstitial is in stock.</summary>
             public static bool isAdReady()
             {
-                return interstitialCallback != null && adAvailable;
+                return interstitialCallback != null && Util.isOnline();
             }
 
-            /// <summary>True when init has run and a video is in stock.</summary>
+            /// <summary>True when init has run and the device is online: a video is in stock.</summary>
             public static bool isVideoAvailable()
             {
-                return videoCallback != null && videoAvailable;
+                return videoCallback != null && Util.isOnline();
             }
 
             /// <summary>Shows an interstitial: shown, closed; or an error when none is ready.</summary>

@@ -34,6 +34,9 @@ namespace Ludo.Tests
             sceneData.GameOverData.IsGameWon = true;
             scoreManager.SetScore(true);
             sceneData.GameOverData.ScoreManager = scoreManager;
+            // From the second start a video plays on the result screen, with nothing subscribed.
+            PreferenceManager.AdsCount = 2;
+            NSDK.instance.AskPermissions();
             SceneManager.LoadScene(4);
             EngineLoop.Run(1.5f);
             Assert.Equal(1, PreferenceManager.LudoWin);

@@ -39,6 +39,8 @@ namespace Ludo.Tests
         public void VsComputerASixTakesTheClickedTokenOutOfThePocket()
         {
             StartVsComputer();
+            Assert.Same(AvtaarCollection.instance.avtaars[PlayerPrefs.GetInt("AvtarIndex")],
+                Host.Program.FindObject("PlayerAvatar").GetComponent<Image>().sprite);
             Assert.False(Host.Program.Click("S0T2"));
             for (int turn = 0; turn < 20 && !T("S0T2").GetComponent<Button>().interactable; turn++)
             {

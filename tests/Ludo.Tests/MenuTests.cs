@@ -17,6 +17,7 @@ namespace Ludo.Tests
             TestGame.Reset();
             SceneManager.LoadScene(0);
             EngineLoop.Run(1);
+            Assert.True(AnalyticsData.isFirstTime(AnalyticsData.FIRST_TIME_SINGLEPLAYER));
 
             Host.Program.Execute("click VsComputerButton");
             Host.Program.Execute("click TokenSelectionPanel/Red");

@@ -48,6 +48,9 @@ namespace Ludo.Tests
             Assert.Equal("You", TextOf("WeeklyBoard/Row1/Name"));
             Assert.Equal("200", TextOf("WeeklyBoard/Row1/Score"));
             Assert.False(Host.Program.FindObject("WeeklyBoard/Row2").activeSelf);
+            // The week's countdown, 02:07:33:20 when opened, keeps time with the frames.
+            EngineLoop.Run(60);
+            Assert.Equal("32:19", TextOf("Countdown/Minutes") + ":" + TextOf("Countdown/Seconds"));
         }
 
         [Fact]

@@ -58,6 +58,15 @@ namespace Ludo.Tests
         public void TooLargeRollIsNotPlayedLadderSnakeAndCell100Act()
         {
             StartVsComputer();
+            // Seed 7: Ann's roll of 2 takes her token from cell 45 onto the snake's head at cell 47;
+            // it rides the head's TokenMovementOnSnake down to the tail (cell 26).
+            T(1).Moves = 44;
+            T(1).transform.SetParent(C(45).transform);
+            C(45).AddToken(T(1));
+            Assert.Equal(2, HumanRoll());
+            Assert.Equal(25, T(1).Moves);
+            Assert.Same(C(26).transform, T(1).transform.parent);
+
             SnakeGameLogic logic = new SnakeGameLogic { CurrentDiceNumber = 4 };
             T(1).Moves = 96;
             Assert.False(logic.IsTokenMovementPossible(Seat(1)));
@@ -69,16 +78,6 @@ namespace Ludo.Tests
             Assert.Equal(83, C(28).DestinationCell);
             Assert.IsType<TokenMovementOverActionPlayerWon>(logic.OnTokenMovementOver(T(1), C(100)));
             Assert.IsType<TokenMovementOverActionNoAction>(logic.OnTokenMovementOver(T(1), C(99)));
-            ITokenMovementOverAction bite = logic.OnTokenMovementOver(T(1), C(47));
-            Assert.IsType<TokenMovementOverActionSnakeEncountered>(bite);
-
-            // The bitten token rides the head's TokenMovementOnSnake, then lands on the tail (cell 26).
-            T(1).transform.SetParent(C(47).transform);
-            bite.Perform(logic, new IPlayer[] { Seat(1), Seat(2), Seat(3), Seat(4) }, T(1), C(47));
-            Assert.NotNull(T(1).transform.parent.GetComponent<TokenMovementOnSnake>());
-            EngineLoop.Run(1.5f);
-            Assert.Equal(25, T(1).Moves);
-            Assert.Same(C(26).transform, T(1).transform.parent);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 using Com.Peltaria.Common;
 using Com.Peltaria.Common.GamePlay;
 using UnityEngine;
@@ -16,9 +17,37 @@ namespace Ludo.Tests
     /// </summary>
     public static class TestGame
     {
+        /// <summary>
+        /// Standard output that fails the test on the line the engine logs for an exception, as a
+        /// job that throws has not done its work.
+        /// </summary>
+        private sealed class ExceptionsFail : TextWriter
+        {
+            private readonly TextWriter output;
+
+            public ExceptionsFail(TextWriter output) => this.output = output;
+
+            public override Encoding Encoding => output.Encoding;
+
+            public override void Write(char value) => output.Write(value);
+
+            public override void WriteLine(string value)
+            {
+                output.WriteLine(value);
+                if (value != null && value.StartsWith("Exception: ", StringComparison.Ordinal))
+                {
+                    throw new Xunit.Sdk.XunitException(value);
+                }
+            }
+        }
+
         /// <summary>Clears every object and preference; registers the host's scenes.</summary>
         public static void Reset()
         {
+            if (!(Console.Out is ExceptionsFail))
+            {
+                Console.SetOut(new ExceptionsFail(Console.Out));
+            }
             string folder = Path.Combine(Path.GetTempPath(), "ludo-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(folder, "playerprefs.json"));
