@@ -51,7 +51,7 @@ public class MatchMakingUI : MonoBehaviour
         AnalyticsEvents.SendEvent(Com.Peltaria.Common.GameMode.RandomMultiplayer, "match_making");
         CMConstants.PLAYING_TYPE = "Real User";
         CMConstants.IS_NETWORK_ERROR = false;
-        // Medium grids use the first logo, and every other size uses the second.
+        // Ludo uses the first logo, and Snakes and Ladders the second.
         if(Utility.GetSceneData().GameType == Com.Peltaria.Common.GamePlay.GameType.Ludo)   
         {
             logoImage.sprite = gameLogos[0];
@@ -92,8 +92,8 @@ public class MatchMakingUI : MonoBehaviour
             timerScreen.SetActive(false);
         }
 
-        // The same grid-size check chooses the scene, so the logo and the loaded scene always
-        // agree.
+        // The same game-type check chooses the scene (Ludo 2, Snakes and Ladders 3), so the logo
+        // and the loaded scene always agree.
         if (Utility.GetSceneData().GameType == Com.Peltaria.Common.GamePlay.GameType.Ludo)
         {
             AutoFade.LoadLevel(2, 0.35f, 0.25f, Color.black);

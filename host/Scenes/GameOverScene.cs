@@ -1,6 +1,4 @@
 // The start's builder for scene 4 "GameOver": creates the objects and components the scene's scripts look up.
-using System;
-using System.Reflection;
 using Com.Peltaria.Common.Menu;
 using UnityEngine;
 using UnityEngine.UI;
@@ -94,11 +92,11 @@ namespace Host
                 result.ShowMainMenuAd();
                 result.LoadLevel(0);
             }), "Menu");
+            // ShareContent is internal to the game's assembly: added by type and called by name, as
+            // the inspector's persistent listener does.
             Button share = SceneKit.Button("ShareButton", canvas);
-            Type shareType = typeof(ResultManager).Assembly.GetType("com.Pritarix.Sharing.ShareContent");
-            Component shareContent = share.gameObject.AddComponent(shareType);
-            MethodInfo shareMethod = shareType.GetMethod("Share");
-            share.onClick.AddListener(() => shareMethod.Invoke(shareContent, null));
+            share.gameObject.AddComponent(typeof(ResultManager).Assembly.GetType("com.Pritarix.Sharing.ShareContent", true));
+            share.onClick.AddListener(() => share.gameObject.SendMessage("Share"));
             GameObject shareButton = Labelled(share, "Share");
 
             // Online buttons, shown by ResultManager in online modes.

@@ -48,17 +48,6 @@ namespace UnityEngine
             return Blank<T>();
         }
 
-        /// <summary>Calls a static void Java method: nothing happens.</summary>
-        public void CallStatic(string methodName, params object[] args)
-        {
-        }
-
-        /// <summary>Calls a static Java method: returns the default (a blank object for AndroidJavaObject).</summary>
-        public T CallStatic<T>(string methodName, params object[] args)
-        {
-            return Blank<T>();
-        }
-
         /// <summary>Reads a static Java field: the default (a blank object for AndroidJavaObject, "Class.FIELD" for a string).</summary>
         public T GetStatic<T>(string fieldName)
         {

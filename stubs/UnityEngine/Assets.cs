@@ -98,9 +98,6 @@ namespace UnityEngine
         /// <summary>Volume from 0 to 1.</summary>
         public float volume { get; set; } = 1f;
 
-        /// <summary>Muted (kept only).</summary>
-        public bool mute { get; set; }
-
         /// <summary>Loops the clip (kept only: blank clips never end).</summary>
         public bool loop { get; set; }
 
@@ -195,12 +192,6 @@ namespace UnityEngine
             Fire(name);
         }
 
-        /// <summary>Clears a trigger.</summary>
-        public void ResetTrigger(string name)
-        {
-            parameters[name] = false;
-        }
-
         /// <summary>Sets a bool parameter.</summary>
         public void SetBool(string name, bool value)
         {
@@ -211,18 +202,6 @@ namespace UnityEngine
         public bool GetBool(string name)
         {
             return parameters.TryGetValue(name, out object value) && value is bool b && b;
-        }
-
-        /// <summary>Sets an integer parameter.</summary>
-        public void SetInteger(string name, int value)
-        {
-            parameters[name] = value;
-        }
-
-        /// <summary>An integer parameter.</summary>
-        public int GetInteger(string name)
-        {
-            return parameters.TryGetValue(name, out object value) && value is int i ? i : 0;
         }
 
         /// <summary>Sets a float parameter.</summary>

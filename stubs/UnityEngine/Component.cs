@@ -66,18 +66,6 @@ namespace UnityEngine
             return owner.GetComponent(type);
         }
 
-        /// <summary>See GameObject.GetComponents.</summary>
-        public T[] GetComponents<T>()
-        {
-            return owner.GetComponents<T>();
-        }
-
-        /// <summary>See GameObject.GetComponents.</summary>
-        public Component[] GetComponents(Type type)
-        {
-            return owner.GetComponents(type);
-        }
-
         /// <summary>See GameObject.GetComponentInChildren.</summary>
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
@@ -112,12 +100,6 @@ namespace UnityEngine
         public Component GetComponentInParent(Type type)
         {
             return owner.GetComponentInParent(type);
-        }
-
-        /// <summary>See GameObject.GetComponentsInParent.</summary>
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            return owner.GetComponentsInParent<T>(includeInactive);
         }
 
     }
@@ -173,12 +155,6 @@ namespace UnityEngine
             started = false;
         }
 
-        /// <summary>Logs the message (Debug.Log).</summary>
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
-
         /// <summary>Starts a coroutine; it runs at once up to its first yield.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -216,12 +192,6 @@ namespace UnityEngine
             EngineLoop.StopCoroutines(this, c => c.methodName == methodName);
         }
 
-        /// <summary>Stops every coroutine of this behaviour.</summary>
-        public void StopAllCoroutines()
-        {
-            EngineLoop.StopCoroutines(this, c => true);
-        }
-
         /// <summary>Calls the named method after time seconds.</summary>
         public void Invoke(string methodName, float time)
         {
@@ -244,18 +214,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             EngineLoop.CancelInvokes(this, methodName);
-        }
-
-        /// <summary>True while an Invoke of this behaviour is pending.</summary>
-        public bool IsInvoking()
-        {
-            return EngineLoop.IsInvoking(this, null);
-        }
-
-        /// <summary>True while an Invoke of that method is pending.</summary>
-        public bool IsInvoking(string methodName)
-        {
-            return EngineLoop.IsInvoking(this, methodName);
         }
     }
 }

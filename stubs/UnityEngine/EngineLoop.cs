@@ -249,12 +249,6 @@ namespace UnityEngine
             return -1;
         }
 
-        /// <summary>The scene registered at that build index (an invalid Scene when none).</summary>
-        internal static Scene SceneAt(int index)
-        {
-            return scenes.TryGetValue(index, out KeyValuePair<string, Action> entry) ? new Scene(entry.Key, index) : new Scene("", -1);
-        }
-
         /// <summary>SceneManager.LoadScene: the load happens when the current frame ends.</summary>
         internal static void RequestScene(int index)
         {
@@ -319,12 +313,6 @@ namespace UnityEngine
         internal static void UnregisterRoot(GameObject go)
         {
             roots.Remove(go);
-        }
-
-        /// <summary>Sibling index of a root object.</summary>
-        internal static int RootIndex(GameObject go)
-        {
-            return roots.IndexOf(go);
         }
 
         /// <summary>Moves a root object among the roots.</summary>
@@ -661,19 +649,6 @@ namespace UnityEngine
                     invokes.Remove(entry);
                 }
             }
-        }
-
-        /// <summary>IsInvoking (method null: any of the behaviour).</summary>
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            foreach (InvokeEntry entry in invokes)
-            {
-                if (entry.Owner == (object)mb && entry.Action == null && (method == null || entry.Method == method))
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         private static void RunInvokes()

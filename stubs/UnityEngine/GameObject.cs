@@ -147,22 +147,6 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>Every component of the type on this object.</summary>
-        public T[] GetComponents<T>()
-        {
-            List<T> list = new List<T>();
-            Collect(this, typeof(T), false, true, list);
-            return list.ToArray();
-        }
-
-        /// <summary>Every component of the type on this object.</summary>
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> list = new List<Component>();
-            Collect(this, type, false, true, list);
-            return list.ToArray();
-        }
-
         /// <summary>The first component of the type here or in the children (depth first, active objects).</summary>
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
@@ -214,17 +198,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        /// <summary>Every component of the type here and in the parents.</summary>
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> list = new List<T>();
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                Collect(t.gameObject, typeof(T), false, includeInactive, list);
-            }
-            return list.ToArray();
         }
 
         private static void Collect<T>(GameObject go, Type type, bool recurse, bool includeInactive, List<T> list)

@@ -159,16 +159,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Removes every key.</summary>
-        public static void DeleteAll()
-        {
-            lock (gate)
-            {
-                store = new Store();
-                Write();
-            }
-        }
-
         /// <summary>Writes the file.</summary>
         public static void Save()
         {

@@ -167,12 +167,6 @@ namespace UnityEngine
             return current;
         }
 
-        /// <summary>Index among the siblings.</summary>
-        public int GetSiblingIndex()
-        {
-            return parentValue != null ? parentValue.children.IndexOf(this) : EngineLoop.RootIndex(gameObject);
-        }
-
         /// <summary>Moves to that index among the siblings.</summary>
         public void SetSiblingIndex(int index)
         {
@@ -184,18 +178,6 @@ namespace UnityEngine
             List<Transform> list = parentValue.children;
             list.Remove(this);
             list.Insert(Mathf.Clamp(index, 0, list.Count), this);
-        }
-
-        /// <summary>Moves first among the siblings (drawn behind them).</summary>
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        /// <summary>Moves last among the siblings (drawn on top).</summary>
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
         }
 
         /// <summary>The children, in order.</summary>

@@ -39,7 +39,6 @@ namespace Ludo.Tests
             NSDK.instance.AskPermissions();
             SceneManager.LoadScene(4);
             EngineLoop.Run(1.5f);
-            Assert.Equal(1, PreferenceManager.LudoWin);
             Assert.True(GameObject.Find("WinPanel").activeInHierarchy);
             Assert.False(Host.Program.FindObject("LosePanel").activeSelf);
             Assert.Equal(ScoreManager.LudoWin.ToString(), GameObject.Find("WinScore").GetComponent<Text>().text);

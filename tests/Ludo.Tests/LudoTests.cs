@@ -8,6 +8,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Ludo.Tests.TestGame;
 
 namespace Ludo.Tests
 {
@@ -26,11 +27,7 @@ namespace Ludo.Tests
             EngineLoop.Run(1);
         }
 
-        private static Token T(string name) => Host.Program.FindObject(name).GetComponent<Token>();
-
         private static Cell C(string name) => Host.Program.FindObject(name).GetComponent<Cell>();
-
-        private static LudoPlayer Seat(int k) => GameObject.Find("Seat" + k).GetComponent<LudoPlayer>();
 
         private static object Field(LudoPlayer seat, string name) =>
             typeof(Player).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(seat);
@@ -118,6 +115,12 @@ namespace Ludo.Tests
             Assert.Equal(1, computer.WhichTokenToMove(bot.Tokens, 3, path, special));
             C("Cell29").RemoveToken(T("S0T0"));
             Assert.Equal(0, computer.WhichTokenToMove(bot.Tokens, 3, path, special));
+
+            // A threat two cells behind the start cell (path[50]): with a six the token beside the
+            // start flees rather than a new token leaving the pocket.
+            T("S2T1").Moves = 1;
+            C("Cell24").AddToken(T("S0T0"));
+            Assert.Equal(1, computer.WhichTokenToMove(bot.Tokens, 6, path, special));
         }
 
         /// <summary>An opening that hands out the given rolls.</summary>

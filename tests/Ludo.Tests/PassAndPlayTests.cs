@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Ludo.Tests.TestGame;
 using Utility = Com.Peltaria.Common.Utility;
 
 namespace Ludo.Tests
@@ -30,8 +31,6 @@ namespace Ludo.Tests
                 Host.Program.Execute(line);
             }
         }
-
-        private static LudoPlayer Seat(int k) => GameObject.Find("Seat" + k).GetComponent<LudoPlayer>();
 
         [Fact]
         public void ThreePlayersSitInSeatsZeroToTwoAndTheTurnPassesAmongThemOnly()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Com.Peltaria.Common;
 using Com.Peltaria.Common.GamePlay;
@@ -5,6 +6,7 @@ using Com.Peltaria.Ludo.GamePlay.Powerups;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Ludo.Tests.TestGame;
 
 namespace Ludo.Tests
 {
@@ -33,9 +35,7 @@ namespace Ludo.Tests
 
         private static bool Active(string name) => Host.Program.FindObject(name).activeInHierarchy;
 
-        private static Player Me => GameObject.Find("Seat0").GetComponent<Player>();
-
-        private static Token T(string name) => Host.Program.FindObject(name).GetComponent<Token>();
+        private static Player Me => Seat(0);
 
         private static int Count(PowerUpType type) => Me.PowerUps.GetPowerUpCount(type);
 
@@ -136,12 +136,12 @@ namespace Ludo.Tests
             Assert.Equal(0, T("S0T0").Moves);
         }
 
-        /// <summary>Records what the power-ups tell their UI.</summary>
+        /// <summary>Records the stock each power-up's row last showed.</summary>
         private sealed class Ui : IPowerUpUI
         {
-            public int Updates;
+            public readonly Dictionary<PowerUpType, int> Shown = new Dictionary<PowerUpType, int>();
 
-            public void UpdateUI(PowerUpType powerUpType, PowerUp powerUp) => Updates++;
+            public void UpdateUI(PowerUpType powerUpType, PowerUp powerUp) => Shown[powerUpType] = powerUp.Value;
         }
 
         [Fact]
@@ -160,7 +160,7 @@ namespace Ludo.Tests
             Assert.False(powerUps.IsPowerUpActive(PowerUpType.ForcedSix));
             Assert.Equal(0, powerUps.GetPowerUpCount(PowerUpType.ForcedSix));
             Assert.Equal(0, powerUps.GetPowerUpCount(PowerUpType.Redo));
-            Assert.Equal(5, ui.Updates);
+            Assert.Equal(0, ui.Shown[PowerUpType.ForcedSix]);
         }
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using Com.Peltaria.Common;
 using Com.Peltaria.Common.GamePlay;
+using Com.Peltaria.Ludo.GamePlay;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -72,5 +73,11 @@ namespace Ludo.Tests
             data.Players.Add(new PlayerData { Name = "Ann", ColorType = ColorType.Red });
             data.Players.Add(computer);
         }
+
+        /// <summary>Seat k of the Ludo scene.</summary>
+        public static LudoPlayer Seat(int k) => GameObject.Find("Seat" + k).GetComponent<LudoPlayer>();
+
+        /// <summary>A token of the Ludo scene by name, S{k}T{j}.</summary>
+        public static Token T(string name) => Host.Program.FindObject(name).GetComponent<Token>();
     }
 }

@@ -26,18 +26,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        /// <summary>Removes one registration of the listener, if present.</summary>
-        public void RemoveListener(TAction call)
-        {
-            listeners.Remove(call);
-        }
-
-        /// <summary>Removes every listener.</summary>
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
         /// <summary>A copy with its own list of the same listeners (for Instantiate).</summary>
         internal T Copy<T>() where T : UnityEventBase<TAction>
         {

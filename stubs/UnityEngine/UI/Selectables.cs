@@ -109,8 +109,8 @@ namespace UnityEngine.UI
                 return;
             }
             m_IsOn = value;
-            // As in Unity: a group that may not be all off keeps this one on.
-            if (m_Group != null && (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff)))
+            // As in Unity: a group (none here may be all off) keeps this one on.
+            if (m_Group != null && (m_IsOn || !m_Group.AnyTogglesOn()))
             {
                 m_IsOn = true;
                 m_Group.NotifyToggleOn(this);
@@ -145,9 +145,6 @@ namespace UnityEngine.UI
     /// <summary>Keeps at most one of its toggles on (the toggles whose group it is, on active objects).</summary>
     public class ToggleGroup : UIBehaviour
     {
-        /// <summary>Whether all toggles may be off.</summary>
-        public bool allowSwitchOff { get; set; }
-
         private IEnumerable<Toggle> Toggles()
         {
             foreach (Toggle t in FindObjectsOfType<Toggle>())
@@ -204,9 +201,6 @@ namespace UnityEngine.UI
         /// <summary>The label that shows the text.</summary>
         public Text textComponent;
 
-        /// <summary>The longest text kept; 0 for no limit.</summary>
-        public int characterLimit;
-
         /// <summary>Raised with the text when editing ends.</summary>
         public SubmitEvent onEndEdit = new SubmitEvent();
 
@@ -216,17 +210,13 @@ namespace UnityEngine.UI
         /// <summary>Whether the field is being edited.</summary>
         public bool isFocused { get; private set; }
 
-        /// <summary>The text, cut to characterLimit. Setting a new text updates the label and raises onValueChanged.</summary>
+        /// <summary>The text. Setting a new text updates the label and raises onValueChanged.</summary>
         public string text
         {
             get { return m_Text; }
             set
             {
                 string v = value ?? "";
-                if (characterLimit > 0 && v.Length > characterLimit)
-                {
-                    v = v.Substring(0, characterLimit);
-                }
                 if (v == m_Text)
                 {
                     return;
