@@ -157,7 +157,7 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type, bool includeInactive = false)
         {
             List<Component> list = new List<Component>();
-            Collect(this, type, true, includeInactive, list);
+            Collect(this, type, includeInactive, list);
             return list.Count > 0 ? list[0] : null;
         }
 
@@ -165,7 +165,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             List<T> list = new List<T>();
-            Collect(this, typeof(T), true, includeInactive, list);
+            Collect(this, typeof(T), includeInactive, list);
             return list.ToArray();
         }
 
@@ -173,7 +173,7 @@ namespace UnityEngine
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
         {
             List<Component> list = new List<Component>();
-            Collect(this, type, true, includeInactive, list);
+            Collect(this, type, includeInactive, list);
             return list.ToArray();
         }
 
@@ -200,7 +200,8 @@ namespace UnityEngine
             return null;
         }
 
-        private static void Collect<T>(GameObject go, Type type, bool recurse, bool includeInactive, List<T> list)
+        /// <summary>The components of the type on the object and its children, depth first.</summary>
+        private static void Collect<T>(GameObject go, Type type, bool includeInactive, List<T> list)
         {
             if (!includeInactive && !go.activeInHierarchy)
             {
@@ -213,12 +214,9 @@ namespace UnityEngine
                     list.Add((T)(object)c);
                 }
             }
-            if (recurse)
+            foreach (Transform child in go.transform.children)
             {
-                foreach (Transform child in go.transform.children)
-                {
-                    Collect(child.gameObject, type, true, includeInactive, list);
-                }
+                Collect(child.gameObject, type, includeInactive, list);
             }
         }
 
