@@ -69,8 +69,8 @@ public class AvatarSelectionHandler : MonoBehaviour
 
     public void OnlanguageSelection(Dropdown dropDown)
     {
-        // Runs before SetLanguage, so "P1" gets the name saved for the language being left, not
-        // the new one.
+        // Runs before SetLanguage, which reloads the table and sets "P1" to the name saved for the
+        // new language.
         LocalizationManager.instance.ResetKey("P1", PlayerPrefs.GetString(com.peltaria.localization.Utility.playerCurrentLanguage + "PlayerId"));
         LocalizationManager.instance.SetLanguage((SupportedLanguages)dropDown.value);
         localizationInputField.UpdateText();

@@ -278,7 +278,7 @@ public class LeaderBoardHandler
             LeaderboardTimeSpan.AllTime,
             (LeaderboardScoreData data) =>
             {
-                playerScore = data.PlayerScore.value;
+                playerScore = data.PlayerScore != null ? data.PlayerScore.value : 0;
                 // The cast comes before the division. For example, a stored value of 1250 adds 12
                 // wins, because integer division drops the remainder.
                 PreferenceManager.LudoWin += (int)playerScore/100;

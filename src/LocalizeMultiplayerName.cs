@@ -38,9 +38,11 @@ public class LocalizeMultiplayerName : MonoBehaviour
                     break;
                 case SupportedLanguages.ENGLISH:
                     text.font = LocalizationManager.instance.fontFiles[1];
+                    text.fontSize = fontSize;
                     break;
                 case SupportedLanguages.INDONESIAN:
                     text.font = LocalizationManager.instance.fontFiles[1];
+                    text.fontSize = fontSize;
                     break;
                 case SupportedLanguages.PUNJABI:
                     text.font = LocalizationManager.instance.fontFiles[0];

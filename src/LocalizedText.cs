@@ -39,9 +39,7 @@ public class LocalizedText : MonoBehaviour
         }
         else if (Utility.playerCurrentLanguage == SupportedLanguages.PUNJABI)
         {
-            // Punjabi uses fontFiles[1] here, while the other Indic languages and the input field
-            // use fontFiles[0].
-            tempText.font = LocalizationManager.instance.fontFiles[1];
+            tempText.font = LocalizationManager.instance.fontFiles[0];
             tempText.fontSize = fontSizes[0];
             Debug.LogError("Key"+key);
             Debug.LogError("Value"+LocalizationManager.instance.GetLocalizedValue(key));

@@ -191,7 +191,7 @@ public class LudoColorManager : MonoBehaviour
 
     /// <summary>
     /// Valid for 2 to 4 players only; one player gives index -1 and throws. For two players pockets
-    /// 3 and 1 are used, matching the dimmed 1 and 3 being the spare pockets.
+    /// 3 and 1 are used, by seats 0 and 2.
     /// </summary>
     int[] GetSequence(int numberofPlayers)
     {
@@ -212,7 +212,8 @@ public class LudoColorManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Dims the pockets not used by any player; four players need none dimmed.
+    /// Dims the seats not used by any player (dimming is indexed by seat, as in DisablePlayer); four
+    /// players need none dimmed.
     /// </summary>
     private void DisableInactivePlayers(int numberOfPlayers)
     {

@@ -40,6 +40,7 @@ public class ShowFloatUnit : MonoBehaviour
             if (brandedTexture)
             {
                 image = gameObject.GetComponent<Image>();
+                Destroy(adSprite);
                 // The rect covers the whole texture, and the pivot is centred.
                 adSprite = Sprite.Create(brandedTexture, new Rect(0, 0, 
                     brandedTexture.width, brandedTexture.height), new Vector2(0.5f, 0.5f));

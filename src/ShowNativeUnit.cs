@@ -25,6 +25,7 @@ public class ShowNativeUnit : MonoBehaviour
             if (brandedTexture)
             {
                 image = gameObject.GetComponent<Image>();
+                Destroy(adSprite);
                 adSprite = Sprite.Create(brandedTexture, new Rect(0, 0, 
                     brandedTexture.width, brandedTexture.height), new Vector2(0.5f, 0.5f));
                 image.preserveAspect = true;

@@ -66,6 +66,8 @@ namespace Ludo.Tests
             Do("click SettingsButton", "click LanguageButton", "choose LanguageDropdown 2");
             Assert.Equal("Pengaturan", Label("SettingsPanel/Title").text);
             Assert.Equal("Indonesian", Label("SettingsPanel/Title").font.name);
+            Do("choose LanguageDropdown 3");
+            Assert.Equal("Chanakya", Label("VsComputerButton/Label").font.name);
             Do("choose LanguageDropdown 1");
             Assert.Equal("Chanakya", Label("VsComputerButton/Label").font.name);
 
@@ -113,6 +115,7 @@ namespace Ludo.Tests
             Assert.Equal("¹ðÜð´", Chanakya.ConvertToChanakya("खेलें"));
             Assert.Equal("Öæáæ", Chanakya.ConvertToChanakya("भाषा"));
             Assert.Equal("ç¹ÜæÇ¸è 1", Chanakya.ConvertToChanakya("खिलाड़ी 1"));
+            Assert.Equal("ç¹ÜæçÇ¸Øô´", Chanakya.ConvertToChanakya("खिलाड़ियों"));
             Assert.Equal("", Chanakya.ConvertToChanakya(null));
             Assert.Equal("ਿਖਡਾਰੀ", ChotiMatraUtility.ShiftChotiMatra("ਖਿਡਾਰੀ"));
         }

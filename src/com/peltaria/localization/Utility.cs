@@ -110,8 +110,8 @@ namespace com.peltaria.localization
                 // Two trailing spaces let the reph scan read past the end of the string; they are
                 // stripped again after the loop.
                 modified_substring = modified_substring + "  ";
-                modified_substring = modified_substring.Replace("/श्र्य/g", "ŸØ");
-                modified_substring = modified_substring.Replace("/त्र्य/g", "˜Ø");
+                modified_substring = modified_substring.Replace("श्र्य", "ŸØ");
+                modified_substring = modified_substring.Replace("त्र्य", "˜Ø");
 
                 int l = modified_substring.IndexOf("र्", System.StringComparison.Ordinal);
                 while (l > 0)
@@ -159,14 +159,14 @@ namespace com.peltaria.localization
                 }
 
             }
-            modified_substring = modified_substring.Replace("/üè/g", "èü");
-            modified_substring = modified_substring.Replace("/üô/g", "ôü");
-            modified_substring = modified_substring.Replace("/üæ/g", "æü");
-            modified_substring = modified_substring.Replace("/ü´/g", "Z");
-            modified_substring = modified_substring.Replace("/÷ ü/g", "÷ü");
-            modified_substring = modified_substring.Replace("/Çç¸/g", "çÇ¸");
-            modified_substring = modified_substring.Replace("/Éç¸/g", "çÉ¸");
-            modified_substring = modified_substring.Replace("/È¤ç¸/g", "çÈ¸¤");
+            modified_substring = modified_substring.Replace("üè", "èü");
+            modified_substring = modified_substring.Replace("üô", "ôü");
+            modified_substring = modified_substring.Replace("üæ", "æü");
+            modified_substring = modified_substring.Replace("ü´", "Z");
+            modified_substring = modified_substring.Replace("÷ ü", "÷ü");
+            modified_substring = modified_substring.Replace("Çç¸", "çÇ¸");
+            modified_substring = modified_substring.Replace("Éç¸", "çÉ¸");
+            modified_substring = modified_substring.Replace("È¤ç¸", "çÈ¸¤");
             modified_substring = modified_substring.Replace("üè", "èü");
             modified_substring = modified_substring.Replace("Ž", "y");
             modified_substring = modified_substring.Replace("|", "|");
