@@ -19,8 +19,8 @@ public class PopUpBackButton : MonoBehaviour
 
     public void OnOK()
     {
-        // Removes by a newly built object with the same fields; that only works if
-        // AndroidBackButton compares entries by value.
+        // Removes by a newly built object with the same window; AndroidBackButton matches
+        // entries by their GameObject.
         AndroidBackButton.Remove(new BackButtonObject()
         {
             GameObject = popUpWindow,

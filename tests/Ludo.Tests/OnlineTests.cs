@@ -90,12 +90,13 @@ namespace Ludo.Tests
             return SceneManager.GetActiveScene().name == name;
         }
 
-        /// <summary>The menu as the host starts it, then its online button, a colour and play.</summary>
-        private static void ChooseOnline()
+        /// <summary>The menu as the host starts it, then the game, its online button, a colour and play.</summary>
+        private static void ChooseOnline(GameType gameType = GameType.Ludo)
         {
             Utility.isFakePlayerAdded = false;
             EngineLoop.LoadFirstScene();
             EngineLoop.Step();
+            Host.Program.Execute(gameType == GameType.Ludo ? "click LudoButton" : "click SnakeButton");
             Host.Program.Execute("click OnlineButton");
             Host.Program.Execute("click Red");
             Host.Program.Execute("click PlayButton");
@@ -103,9 +104,9 @@ namespace Ludo.Tests
 
         /// <summary>
         /// The opponent (registered first, so the server's first handle: the master client) queues, this game
-        /// chooses online, both are matched and the match starts in scene 2 with the opponent's turn.
+        /// chooses online, both are matched and the match starts in the game's scene with the opponent's turn.
         /// </summary>
-        private static NakamaNetworkManager StartMatch(List<NetworkData> received)
+        private static NakamaNetworkManager StartMatch(List<NetworkData> received, GameType gameType = GameType.Ludo)
         {
             TestGame.Reset();
             bool queued = false;
@@ -117,12 +118,14 @@ namespace Ludo.Tests
             opponent.OnDataRecieved = data => received.Add(Utility.ConvertToNetworkData(data));
             opponent.ReadyToPlay = opponent.ReadyForGame;
             opponent.OnLeaveRoom = state => { };
+            typeof(NakamaNetworkManager).GetMethod("Awake", Any).Invoke(opponent, null);
             typeof(NakamaNetworkManager).GetMethod("Start", Any).Invoke(opponent, null);
             PlayerPrefs.SetString("ID", "device-a");
             Pump(opponent, 30, () => queued);
 
-            ChooseOnline();
-            Pump(opponent, 20, () => InScene("Ludo") && Game != null && Game.iNetwork != null && Turn() == 2);
+            ChooseOnline(gameType);
+            int opponentSeat = gameType == GameType.Ludo ? 2 : 1;
+            Pump(opponent, 20, () => InScene(gameType.ToString()) && Game != null && Game.iNetwork != null && Turn() == opponentSeat);
             Assert.Equal("Bea", Utility.GetSceneData().Players[1].Name);
             Assert.Equal(ColorType.Blue, Utility.GetSceneData().Players[1].ColorType);
             return opponent;
@@ -162,13 +165,14 @@ namespace Ludo.Tests
         }
 
         [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void ThirdSkippedTurnEndsTheMatch(bool mine)
+        [InlineData(true, GameType.Ludo)]
+        [InlineData(false, GameType.Ludo)]
+        [InlineData(false, GameType.Snake)]
+        public void ThirdSkippedTurnEndsTheMatch(bool mine, GameType gameType)
         {
             using Server server = new Server();
             List<NetworkData> received = new List<NetworkData>();
-            NakamaNetworkManager opponent = StartMatch(received);
+            NakamaNetworkManager opponent = StartMatch(received, gameType);
             if (mine)
             {
                 for (int skip = 1; skip <= 3; skip++)
@@ -186,6 +190,39 @@ namespace Ludo.Tests
             }
             Pump(opponent, 5, () => InScene("GameOver"));
             Assert.Equal(!mine, Utility.GetSceneData().GameOverData.IsGameWon);
+        }
+
+        /// <summary>
+        /// A rematch asked while the match was ending is offered when the result opens, and YES tells
+        /// the opponent; a new match asked again after no answer counts down again.
+        /// </summary>
+        [Theory]
+        [InlineData(true, GameType.Ludo)]
+        [InlineData(true, GameType.Snake)]
+        [InlineData(false, GameType.Ludo)]
+        public void RematchOnTheResultScreen(bool askedBeforeTheResult, GameType gameType)
+        {
+            using Server server = new Server();
+            List<NetworkData> received = new List<NetworkData>();
+            NakamaNetworkManager opponent = StartMatch(received, gameType);
+            opponent.Send(Utility.CreateNetworkData(EventTypes.TimeUp, 0, 0, 3));
+            if (askedBeforeTheResult)
+            {
+                opponent.Replay();
+                Pump(opponent, 5, () => InScene("GameOver") && Host.Program.FindObject("YES") != null);
+                Pump(opponent, 1);
+                Host.Program.Execute("click YES");
+                Pump(opponent, 3, () => received.Any(d => d.EventTypes == EventTypes.Accept) && InScene(gameType.ToString()));
+                return;
+            }
+            Pump(opponent, 5, () => InScene("GameOver") && Host.Program.FindObject("NewMatchButton").activeInHierarchy);
+            Host.Program.Execute("click NewMatchButton");
+            Pump(opponent, 4, () => Host.Program.FindObject("NoResponseBox").activeSelf);
+            Host.Program.Execute("click NoResponseBox/OkButton");
+            Host.Program.Execute("click NewMatchButton");
+            Pump(opponent, 1.5f);
+            Assert.True(Host.Program.FindObject("RematchTimer").activeSelf);
+            Assert.False(Host.Program.FindObject("NoResponseBox").activeSelf);
         }
 
         [Theory]

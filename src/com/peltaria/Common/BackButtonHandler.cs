@@ -18,6 +18,10 @@ namespace Com.Peltaria.Common
         private void Awake()
         {
             listOfOpenScreens = new List<BackButtonObject>();
+        }
+
+        private void OnEnable()
+        {
             // Message boxes join and leave the stack through these events, so the back key closes
             // them too.
             MessageBoxController.onMessageBoxRemoved += OnMessageBoxRemoved;
@@ -44,8 +48,8 @@ namespace Com.Peltaria.Common
         }
 
         /// <summary>
-        /// Unsubscribes in OnDisable to match the Awake subscription, so a disabled handler gets no
-        /// message box events.
+        /// Unsubscribes in OnDisable to match the OnEnable subscription, so a disabled handler gets
+        /// no message box events.
         /// </summary>
         private void OnDisable()
         {
@@ -84,14 +88,17 @@ namespace Com.Peltaria.Common
         }
 
         /// <summary>
-        /// Removes the top entry whatever object is passed, so removals must come in reverse order
-        /// of adds.
+        /// Removes the newest entry for the same object; callers pass a new entry, so entries match
+        /// by their GameObject.
         /// </summary>
         public void RemoveFromOpenScreens(BackButtonObject backButtonObject)
         {
-            int id = listOfOpenScreens.Count - 1;
-            Debug.LogError(listOfOpenScreens[id].GameObject.name);
-            listOfOpenScreens.RemoveAt(id);
+            int id = listOfOpenScreens.FindLastIndex(o => o.GameObject == backButtonObject.GameObject);
+            if (id >= 0)
+            {
+                Debug.LogError(listOfOpenScreens[id].GameObject.name);
+                listOfOpenScreens.RemoveAt(id);
+            }
         }
 
 

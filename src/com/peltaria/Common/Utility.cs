@@ -116,9 +116,7 @@ namespace Com.Peltaria.Common
             }
 
 
-            // Starts at 1, so word[0] stays null and string.Join treats it as empty; the result
-            // has length - 1 letters, e.g. length 6 gives five letters.
-            for (int i = 1; i < length; i++)
+            for (int i = 0; i < length; i++)
             {
                 if (isVocal)
                 {
@@ -133,7 +131,7 @@ namespace Com.Peltaria.Common
             }
 
             Name = string.Join(string.Empty, word);
-            // Throws when length is 1 or less, because the joined name is then empty.
+            // Throws when length is 0 or less, because the joined name is then empty.
             Name = char.ToUpper(Name[0]) + Name.Substring(1);
 
             return Name;

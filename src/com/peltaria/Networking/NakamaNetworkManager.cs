@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -30,7 +31,7 @@ namespace Com.Peltaria.Networking
 		private readonly string customUserId;
 
 		/// <summary>   The client  </summary>
-		private readonly INClient client;
+		private INClient client;
 
 		/// <summary>   The match player size  </summary>
 		private readonly int matchPlayerSize = 2;
@@ -45,7 +46,7 @@ namespace Com.Peltaria.Networking
 		private INMatch match;
 
 		/// <summary>   The queue of actions run on the main thread  </summary>
-		public Queue<Action> actionQueue;
+		public ConcurrentQueue<Action> actionQueue;
 
 		/// <summary>   True to use the production server  </summary>
 		public bool isProduction;
@@ -60,19 +61,13 @@ namespace Com.Peltaria.Networking
 		/// <summary>   Initializes a new instance of the <see cref="NakamaNetworkManager"/> class.  </summary>
 		public NakamaNetworkManager()
 		{
-			// Must run before the client is built below, because the builder reads the host, key,
-			// port and SSL values this sets.
-			InitilizeServer();
-
-			// Client callbacks are queued here so that Update runs them on Unity's main thread.
-			// 1024 is only the starting capacity, and the queue grows past it.
-			actionQueue = new Queue<Action>(1024);
+			// Client callbacks are queued here, from the client's threads, so that Update runs them
+			// on Unity's main thread.
+			actionQueue = new ConcurrentQueue<Action>();
 
 			// Ticks are 100 ns units, so dividing by 10000 gives milliseconds: 15,000,000 ticks
 			// become 1500. This id appears only in log messages.
 			customUserId = "nakama_demo_" + (DateTime.Now.Ticks / 10000);
-
-			client = new NClient.Builder(SERVER_KEY).Host(SERVER_HOST).Port(SERVER_PORT).SSL(SERVER_SSL).Build();
 		}
 
 		/// <summary>   Initializes the server.  </summary>
@@ -102,13 +97,20 @@ namespace Com.Peltaria.Networking
 			{
 				// If an action throws, the loop stops, and the remaining actions stay queued for
 				// the next frame.
-				actionQueue.Dequeue().Invoke();
+				actionQueue.TryDequeue(out Action action);
+				action.Invoke();
 			}
 		}
 
 		/// <summary>   Keeps a single instance alive across scenes.  </summary>
 		private void Awake()
 		{
+			// Built here, not in the constructor, so isProduction holds its inspector value. The
+			// server must be chosen first, because the builder reads the host, key, port and SSL
+			// values it sets.
+			InitilizeServer();
+			client = new NClient.Builder(SERVER_KEY).Host(SERVER_HOST).Port(SERVER_PORT).SSL(SERVER_SSL).Build();
+
 			DontDestroyOnLoad(gameObject);
 			// Every copy has already called DontDestroyOnLoad. A copy that finds another instance
 			// already present destroys itself, so only the first one survives.
@@ -331,6 +333,7 @@ namespace Com.Peltaria.Networking
 				}
 				else
 				{
+					IsMasterClient = false;
 					Debug.Log("Normal Client");
 				}
 			}

@@ -676,7 +676,7 @@ namespace Com.Peltaria.Common.GamePlay
             {
                 Debug.Log("<color=red>GameOver</color>" + gameLogic.CurrentPlayerTurn);
                 // A third local timeout loses after a 1.5 second delay for the banner and sound. A
-                // third remote timeout wins at once.
+                // third remote timeout (seat 2 in Ludo, seat 1 in Snake) wins at once.
                 if (gameLogic.CurrentPlayerTurn == 0)
                 {
                     players[gameLogic.CurrentPlayerTurn].SkipTurn();
@@ -685,7 +685,7 @@ namespace Com.Peltaria.Common.GamePlay
                     Invoke("MatchOver", 1.5f);
                     Debug.Log("My Turn");
                 }
-                else if (gameLogic.CurrentPlayerTurn.Equals(2))
+                else
                 {
                     sceneData.GameOverData.IsGameWon = true;
                     Debug.Log("Other Turn");

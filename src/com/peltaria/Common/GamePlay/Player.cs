@@ -71,8 +71,6 @@ namespace Com.Peltaria.Common.GamePlay
         private void Awake()
         {
             dictOfCoroutines = new Dictionary<int, List<Coroutine>>();
-            LudoColorManager.onColorChanged += OnColorChanged;
-            SnakeColorManager.onColorChanged += OnColorChanged;
             OnColorChanged();
             // The starting name is the label text in the prefab; GameControllerHelper overwrites
             // it for active seats.
@@ -99,9 +97,14 @@ namespace Com.Peltaria.Common.GamePlay
             }
         }
 
+        private void OnEnable()
+        {
+            LudoColorManager.onColorChanged += OnColorChanged;
+            SnakeColorManager.onColorChanged += OnColorChanged;
+        }
+
         /// <summary>
-        /// Unsubscribes in OnDisable but subscribes in Awake, so after a disable and re-enable the
-        /// events stay unsubscribed.
+        /// Unsubscribes in OnDisable to match the OnEnable subscription.
         /// </summary>
         private void OnDisable()
         {

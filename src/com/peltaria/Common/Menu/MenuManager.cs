@@ -446,11 +446,10 @@ namespace Com.Peltaria.Common.Menu
 			this.tokenIndex = tokenIndex;
 			Debug.Log("SetSceneDataForSinglePlayer");
 			List<PlayerData> players = new List<PlayerData>();
-			// This assigns the GameObject's name, not a player name; the human player below takes
-			// the input field text.
-			this.name = PlayerPrefs.GetString(com.peltaria.localization.Utility.playerCurrentLanguage + "PlayerId");
+			// The saved name, which LoadGame has set from a non-empty field before this runs.
+			string playerName = PlayerPrefs.GetString(com.peltaria.localization.Utility.playerCurrentLanguage + "PlayerId");
 			players.Add(new PlayerData()
-				{Name = userName.text, ColorType = (ColorType) tokenIndex});
+				{Name = playerName, ColorType = (ColorType) tokenIndex});
 
 			players.Add(new PlayerData()
 				{Name = "Comp", ColorType = (ColorType) ((tokenIndex + 1) % 4)});

@@ -206,9 +206,9 @@ namespace Com.Peltaria.Common.Menu
                         {
                             if (obj == MessageBoxEvent.YES)
                             {
-                                // The opponent has already asked, so only StartRematch runs here,
-                                // with no accept message. The live-event path in OnDataRecieved
-                                // sends AcceptRematchRequest before StartRematch.
+                                // As in the live-event path in OnDataRecieved, the opponent is
+                                // told of the accept before StartRematch.
+                                Utility.GetNetworkManager().AcceptRematchRequest();
                                 StartRematch();
                             }
                             else if (obj == MessageBoxEvent.NO)
@@ -414,12 +414,12 @@ namespace Com.Peltaria.Common.Menu
             if (Input.GetKeyDown(KeyCode.Escape))
             {
                 Timer timer = FindObjectOfType<Timer>();
-                // When the rematch timer exists, Escape only cancels the rematch wait and removes
+                // When the rematch timer is shown, Escape only cancels the rematch wait and hides
                 // the timer. The screen changes to the main menu only when no timer is found.
                 if (timer)
                 {
                     ResetMyPreferences();
-                    Destroy(timer.gameObject);
+                    timer.gameObject.SetActive(false);
 
                 }
                 else
@@ -515,9 +515,9 @@ namespace Com.Peltaria.Common.Menu
             // at least two entries.
             Debug.Log("Name 1 " + sceneData.GameOverData.PlayerData[0].Name);
             Debug.Log("Name 2 " + sceneData.GameOverData.PlayerData[1].Name);
-            // The profile slots and crowns are laid out for a win. On a loss the two slots swap
-            // positions and the crown moves to slot 1, so the opponent's name (PlayerData[1]) goes
-            // into slot 0.
+            // The profile slots and crowns are laid out for a win. PlayerData lists the winner
+            // first, so on a loss the two slots swap positions, the crown moves to slot 1, and
+            // slot 0 still gets this player's name (PlayerData[1]).
             if (!sceneData.GameOverData.IsGameWon)
             {
                 Debug.Log("Swapping");
@@ -718,7 +718,7 @@ namespace Com.Peltaria.Common.Menu
                 timer.GetComponent<Timer>().StopTimer();
                 CancelInvoke("CheckForOpponant");
                 Debug.LogError("Both Wants To Play Wow..");
-                LoadLevel(2);
+                LoadLevel(Utility.GetSceneData().GameType == GameType.Ludo ? 2 : 3);
             }
         }
         /// <summary>
@@ -736,8 +736,8 @@ namespace Com.Peltaria.Common.Menu
             CMConstants.opponnetWantsToPlayAgain = false;
             multiplayerNewMatchButton.GetComponent<Button>().interactable = false;
             timer.GetComponent<Timer>().StopTimer();
-            // Scene 2 is loaded without checking the game type.
-            LoadLevel(2);
+            // The board of the game just played: Ludo 2, Snakes and Ladders 3.
+            LoadLevel(sceneData.GameType == GameType.Ludo ? 2 : 3);
             Audio.instance.PlayEffect(3);
             AnalyticsData.isRetry = true;
         }
@@ -752,8 +752,9 @@ namespace Com.Peltaria.Common.Menu
                 CMConstants.opponnetWantsToPlayAgain = false;
                 Debug.Log("opponnetWantsToPlayAgain_TimerStop");
                 timer.GetComponent<Timer>().StopTimer();
+                CancelInvoke("CheckForOpponant");
                 Debug.LogError("Both Wants To Play Wow..");
-                ReloadGame();
+                LoadLevel(Utility.GetSceneData().GameType == GameType.Ludo ? 2 : 3);
             }
             else if (wantToPlayAgain && !CMConstants.opponnetWantsToPlayAgain)
             {

@@ -32,9 +32,9 @@ namespace Com.Peltaria.Ludo.Tutorials
         {
             get
             {
-                // Returns false once the tutorial is completed, and otherwise the handler's value.
+                // Returns true once the tutorial is completed, and otherwise the handler's value.
                 if (PreferenceManager.IsTutorialCompleted)
-                    return false;
+                    return true;
 
                 TutorialHandler tutorialHandler = GetTutorialHandler();
                 return tutorialHandler.IsStandardTutorialCompleted;

@@ -67,7 +67,7 @@ namespace Com.Peltaria.Ludo.Tutorials
 
 		public void StopCurrent()
 		{
-			// When the index has passed the end, the last step is shown again rather than hidden.
+			// When the index has passed the end, the last step is the one hidden.
 			if(tutorialList.IsAnyLeft)
 			{
 			    Debug.LogError("Any Left");
@@ -79,7 +79,7 @@ namespace Com.Peltaria.Ludo.Tutorials
                 Debug.LogError("Any Left Else");
                 PreferenceManager.IsTutorialCompleted = true;
 				TutorialData tutorialData = (TutorialData)tutorialList.Last;
-				SetTutorial(tutorialData, true);
+				SetTutorial(tutorialData, false);
             }   
 		}
 
