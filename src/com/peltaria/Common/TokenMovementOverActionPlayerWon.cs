@@ -54,7 +54,6 @@ namespace Com.Peltaria.Common
 		/// </summary>
 		public static void SkipGameOver(IPlayer[] players, IGameLogic gameLogic)
 		{
-			IPlayer currentPlayer = players[gameLogic.CurrentPlayerTurn];
 			SceneData sceneData = Utility.GetSceneData();
 			if(sceneData.GameOverData == null)
 				sceneData.GameOverData = new GameOverData();
@@ -81,9 +80,9 @@ namespace Com.Peltaria.Common
 				Audio.instance.PlayEffect(10);
 			}
 
-			// Scene index 4 is loaded with a 0.35 s fade out and a 0.25 s fade in to black,
+			// The game-over scene is loaded with a 0.35 s fade out and a 0.25 s fade in to black,
 			// matching OnGameOver.
-			AutoFade.LoadLevel(4, 0.35f, 0.25f, Color.black);
+			AutoFade.LoadLevel((int)SceneIndex.GameOver, 0.35f, 0.25f, Color.black);
 		}
 
 		private void OnGameOver(IPlayer[] players, IGameLogic gameLogic)
@@ -125,7 +124,7 @@ namespace Com.Peltaria.Common
                 Audio.instance.PlayEffect(10);
             }
 
-            AutoFade.LoadLevel(4, 0.35f, 0.25f, Color.black);
+            AutoFade.LoadLevel((int)SceneIndex.GameOver, 0.35f, 0.25f, Color.black);
         }
 
         private bool CanGameContinue(IPlayer[] players)
@@ -180,7 +179,6 @@ namespace Com.Peltaria.Common
 
 			if(sceneData.GameMode == GameMode.RandomMultiplayer || sceneData.GameMode == GameMode.FakeMultiplayer)
 			{
-				string type = (sceneData.GameMode == GameMode.FakeMultiplayer) ? "Bot" : "Real User";
 				// In online and bot modes, only seat 0 finishing first counts as a win; a later
 				// finish by seat 0 overwrites this value.
 				if(currentPlayer.PlayerIndex == 0)

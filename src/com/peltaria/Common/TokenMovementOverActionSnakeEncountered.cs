@@ -17,12 +17,11 @@ namespace Com.Peltaria.Common
 
 		public void Perform(IGameLogic gameLogic, IPlayer[] players, Token token, ICell cell)
 		{
-			Token currentToken = token;
-            currentToken.transform.SetParent(currentToken.transform.parent.GetComponentInChildren<TokenMovementOnSnake>().transform);
+            token.transform.SetParent(token.transform.parent.GetComponentInChildren<TokenMovementOnSnake>().transform);
             // Zeroes the position so the path animation starts from the animator's origin.
-            currentToken.transform.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+            token.transform.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			
-            currentToken.transform.parent.GetComponentInChildren<TokenMovementOnSnake>().MoveToken();
+            token.transform.parent.GetComponentInChildren<TokenMovementOnSnake>().MoveToken();
             // Replaces any earlier callback, so only the latest snake move reacts when the
             // animation ends.
             TokenMovementOnSnake.onTokenMovementOver = (obj) =>

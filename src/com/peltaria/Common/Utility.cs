@@ -37,8 +37,7 @@ namespace Com.Peltaria.Common
         /// </summary>
         public static INetwork GetNetworkManager()
         {
-            NakamaNetworkManager networkManager = MonoBehaviour.FindObjectOfType<NakamaNetworkManager>();
-            return networkManager;
+            return MonoBehaviour.FindObjectOfType<NakamaNetworkManager>();
         }
 
         public static string ConvertToString(NetworkData networkData)
@@ -83,14 +82,14 @@ namespace Com.Peltaria.Common
         public static string GenerateRandomString()
         {
             string chars = "abcdefghijklmnopqrstuvwxyz0123456789";
-            StringBuilder number = new StringBuilder();
-            number.Append(UnityEngine.Random.Range(0, 10));
+            StringBuilder randomString = new StringBuilder();
+            randomString.Append(UnityEngine.Random.Range(0, 10));
             for (int i = 0; i < 5; i++)
             {
                 char c = chars[UnityEngine.Random.Range(0, chars.Length)];
-                number.Append(c);
+                randomString.Append(c);
             }
-            return number.ToString();
+            return randomString.ToString();
         }
 
         /// <summary>

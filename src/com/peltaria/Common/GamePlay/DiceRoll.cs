@@ -58,8 +58,7 @@ namespace Com.Peltaria.Common.GamePlay
             DisableAllDices();
             // The number is decided before any animation runs, so the caller gets it back at once
             // while the callback fires only after the animation.
-            var rollNumber = dice.Roll(diceData);
-            diceNumberToSend = rollNumber;
+            diceNumberToSend = dice.Roll(diceData);
             StartCoroutine(StartAnimation(diceData.AnimationType));
 
             return diceNumberToSend;

@@ -10,10 +10,10 @@ namespace Com.Peltaria.Common.GamePlay
         private Animator effectAnimator;
         private Image effectRenderer;
         private Color initialColor;
-        private bool change = false;
+        private bool isBlendingBack = false;
         private bool isColorEffect = false;
-        private float duration = 0.5f;
-        private float smoothness = 0.05f;
+        private float blendFactor = 0.5f;
+        private float blendStep = 0.05f;
 
         private void Awake()
         {
@@ -56,27 +56,27 @@ namespace Com.Peltaria.Common.GamePlay
         {
             if (isColorEffect && enableColorEffect)
             {
-                // duration here is the blend factor, not a time; it moves 0.05 per frame, so one
+                // The blend factor moves 0.05 per frame, so one
                 // sweep from 0 to 1 takes about 20 frames and the speed follows frame rate.
-                effectRenderer.color = Color.Lerp(initialColor, effectColor, duration);
-                if (!change)
+                effectRenderer.color = Color.Lerp(initialColor, effectColor, blendFactor);
+                if (!isBlendingBack)
                 {
-                    duration += smoothness;
+                    blendFactor += blendStep;
                 }
                 else
                 {
-                    duration -= smoothness;
+                    blendFactor -= blendStep;
                 }
 
                 // Direction flips at the ends, so the factor bounces between roughly 0 and 1 while
                 // Lerp clamps any overshoot.
-                if (duration >= 1)
+                if (blendFactor >= 1)
                 {
-                    change = true;
+                    isBlendingBack = true;
                 }
-                if (duration <= 0)
+                if (blendFactor <= 0)
                 {
-                    change = false;
+                    isBlendingBack = false;
                 }
             }
         }

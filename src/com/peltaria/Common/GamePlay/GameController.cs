@@ -8,6 +8,8 @@ namespace Com.Peltaria.Common.GamePlay
 {
     /// <summary>
     /// Purpose : Game Play Controller.
+    /// Drives a match. It handles dice rolls, token moves, turn switching, power-ups, the
+    /// tutorial and the end-of-match paths for local, computer and online opponents.
     /// </summary>
     public class GameController : MonoBehaviour
     {
@@ -31,10 +33,6 @@ namespace Com.Peltaria.Common.GamePlay
         private LocalMultiplayerMessageBox localMutliplayerMessageBox;
         public Networking.INetwork iNetwork;
 
-        /// <summary>
-        /// Drives a match. It handles dice rolls, token moves, turn switching, power-ups, the
-        /// tutorial and the end-of-match paths for local, computer and online opponents.
-        /// </summary>
         private class Constants
         {
             public const float TIME_WAIT_OF_AI = 0.5f;
@@ -71,7 +69,7 @@ namespace Com.Peltaria.Common.GamePlay
             PlayerPrefs.SetString("OnPowerUpClicked", "No");
 
             Audio.instance.PauseMusic();
-            Audio.instance.EffectAudioSource.volume = 1f;
+            Audio.instance.EffectAudioSource.volume = Audio.EFFECT_VOLUME;
             //--------------------- Analytics Data
             AnalyticsData.CurrentScreen = Screens.GamePlay;
             AnalyticsData.sessionStartTime = Time.time;
@@ -118,7 +116,6 @@ namespace Com.Peltaria.Common.GamePlay
                     {
                         Audio.instance.PlayEffect(0);
                         Audio.instance.PlayEffect(5);
-                        GameOverData gameOverData = sceneData.GameOverData;                        
                         Audio.instance.StopEffect();                        
                         Audio.instance.PlayEffect(10);
                         AutoFade.LoadLevel((int)SceneIndex.GameOver, .35f, 0.25f, Color.black);
@@ -149,7 +146,6 @@ namespace Com.Peltaria.Common.GamePlay
                         {
                             Audio.instance.PlayEffect(0);
                             Audio.instance.PlayEffect(5);
-                            GameOverData gameOverData = sceneData.GameOverData;                           
                             Audio.instance.StopEffect();                            
                             Audio.instance.PlayEffect(10);
                             AutoFade.LoadLevel((int)SceneIndex.GameOver, 0.35f, 0.25f, Color.black);
@@ -166,8 +162,6 @@ namespace Com.Peltaria.Common.GamePlay
         {
             Debug.LogError("OnLeaveRoomOnTimeUp");
             AddPlayersToPlayerData(sceneData, isWon);
-            GameOverData gameOverData = sceneData.GameOverData;
-            ScoreManager scoreManager = new ScoreManager(sceneData.GameType);
             if (SceneManager.GetActiveScene().buildIndex != (int)SceneIndex.GameOver)
             {
                 Audio.instance.StopEffect();
@@ -476,7 +470,7 @@ namespace Com.Peltaria.Common.GamePlay
                 // Power-ups stay hidden until the tutorial is complete.
                 if (Ludo.Tutorials.Tutorial.IsTutorialCompleted)
                 {
-                    uiManager.powerUpsInteractibility(true, visibility: true, glow: false);
+                    uiManager.powerUpsInteractibility(true, forceSixRequired: true, isRedoRequired: false);
                     uiManager.SetPowerUps(true);
                 }
                 else
@@ -848,7 +842,7 @@ namespace Com.Peltaria.Common.GamePlay
             uiManager.HideAllIndecator();
             AnalyticsEvents.SendEvent(sceneData.GameMode, "Tab_dice", sceneData.Players.Count);
             // Power-up controls are hidden while the roll is in progress.
-            uiManager.powerUpsInteractibility(visibilityToggleable : false, visibility : false, glow : false);
+            uiManager.powerUpsInteractibility(doubleDiceRequired: false, forceSixRequired: false, isRedoRequired: false);
             StartCoroutine(RollDiceWithDelay());
         }
 
@@ -1339,7 +1333,7 @@ namespace Com.Peltaria.Common.GamePlay
                                 PlayerPrefs.SetInt(powerUpPreference, 1);
                                 uiManager.powerUpTutorialIndicator.SetActive(true);
                                 uiManager.SetPowerUps(true);
-                                uiManager.powerUpsInteractibility(visibilityToggleable: false, visibility: false, glow:true);
+                                uiManager.powerUpsInteractibility(doubleDiceRequired: false, forceSixRequired: false, isRedoRequired: true);
                                 Ludo.GamePlay.Powerups.PowerUpUI powerUpUI = uiManager.powerUps.GetComponent<Ludo.GamePlay.Powerups.PowerUpUI>();
                                 powerUpUI.powerUpUIData[2].glow.transform.parent.GetChild(4).gameObject.SetActive(false);
                             }
@@ -1365,7 +1359,7 @@ namespace Com.Peltaria.Common.GamePlay
                                     // Show Power Up
                                     // -----------------------------------------
                                     uiManager.SetPowerUps(true);
-                                    uiManager.powerUpsInteractibility(visibilityToggleable : false, visibility : false, glow : true);
+                                    uiManager.powerUpsInteractibility(doubleDiceRequired: false, forceSixRequired: false, isRedoRequired: true);
                                     lastDiceNumber = diceNumber;
                                     Ludo.GamePlay.Powerups.PowerUpUI powerUpUI = uiManager.powerUps.GetComponent<Ludo.GamePlay.Powerups.PowerUpUI>();
                                     powerUpUI.powerUpUIData[2].glow.transform.parent.GetChild(4).gameObject.SetActive(true);
@@ -1473,7 +1467,7 @@ namespace Com.Peltaria.Common.GamePlay
             {
                 openPanels.RemoveAt(openPanels.Count - 1);
             }
-            uiManager.powerUpsInteractibility(visibilityToggleable: true, visibility: true, glow: false);
+            uiManager.powerUpsInteractibility(doubleDiceRequired: true, forceSixRequired: true, isRedoRequired: false);
         }
 
         /// <param name="numberOfTimes"> Counter For Power Up Used</param>
@@ -1481,18 +1475,17 @@ namespace Com.Peltaria.Common.GamePlay
         {
             Ludo.GamePlay.Powerups.PowerUpType type = (Ludo.GamePlay.Powerups.PowerUpType)powerUpIndex;
             Debug.Log("<color=red>" + type.ToString() + "</color>");
-            string temp = "roll_back";
-            if (powerUpIndex == 2)
+            if (type == Ludo.GamePlay.Powerups.PowerUpType.Redo)
             {
-                AnalyticsEvents.OnPowerUsed(temp, numberOfTimes);
+                AnalyticsEvents.OnPowerUsed("roll_back", numberOfTimes);
             }
             else
             {
                 AnalyticsEvents.OnPowerUsed(type.ToString(), numberOfTimes);
             }
-            players[0].ActivatePowerUp((Ludo.GamePlay.Powerups.PowerUpType)powerUpIndex);
+            players[0].ActivatePowerUp(type);
             Debug.LogError("Power Used Time sabdahjsb : " + numberOfTimes);
-            if (powerUpIndex != 2)
+            if (type != Ludo.GamePlay.Powerups.PowerUpType.Redo)
             {
 
                 StartCoroutine(RollDiceWithDelay(animationType: (AnimationType)(powerUpIndex + 1)));

@@ -99,18 +99,18 @@ namespace Com.Peltaria.Common.GamePlay
         public bool AreAllTokensOnSameCell(IToken[] tokens, System.Collections.Generic.IList<int> validTokens)
         {
             bool allTokensOnSameCell = true;
-            int tokenIndex1 = tokens[validTokens[0]].Moves;
+            int firstTokenMoves = tokens[validTokens[0]].Moves;
 
             for (int i = 1; i < validTokens.Count; i++)
             {
-                if (tokens[validTokens[i]].Moves != tokenIndex1)
+                if (tokens[validTokens[i]].Moves != firstTokenMoves)
                 {
                     allTokensOnSameCell = false;
                     break;
                 }
             }
 
-            if (allTokensOnSameCell && tokenIndex1 == -1)
+            if (allTokensOnSameCell && firstTokenMoves == -1)
             {
                 allTokensOnSameCell = false;
             }

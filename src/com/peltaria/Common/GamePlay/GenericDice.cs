@@ -54,10 +54,9 @@ namespace Com.Peltaria.Common.GamePlay
         /// </summary>
         protected IPlayer GetOtherPlayer(IPlayer[] players,int currentPlayerIndex)
         {
-            IPlayer[] players1 = (players.Where(p => p.IsActive && !(p.PlayerIndex == currentPlayerIndex))).ToArray();
-            IPlayer[] players2 = (players1.OrderByDescending(p => p.GamePositionValue)).ToArray();
-            IPlayer player = players2[0];
-            return player;
+            IPlayer[] opponents = (players.Where(p => p.IsActive && !(p.PlayerIndex == currentPlayerIndex))).ToArray();
+            IPlayer[] opponentsByPosition = (opponents.OrderByDescending(p => p.GamePositionValue)).ToArray();
+            return opponentsByPosition[0];
         }
 
         protected IPlayer[] FilterInActivePlayers(IPlayer[] players)

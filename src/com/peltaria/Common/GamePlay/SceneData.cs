@@ -36,7 +36,7 @@ namespace Com.Peltaria.Common.GamePlay
         /// </summary>
         void OnLevelWasLoaded(int level)
         {
-            if (level == 0)
+            if (level == (int)SceneIndex.MainMenu)
             {
                 ColorType = ColorType.Blue;
             }

@@ -16,7 +16,7 @@ namespace Com.Peltaria.Common.GamePlay
 
 		int counter = 0;
 
-		float speed = 0.05f;
+		float frameDelay = 0.05f;
 
 		private void OnEnable()
 		{
@@ -31,7 +31,7 @@ namespace Com.Peltaria.Common.GamePlay
 
 		System.Collections.IEnumerator Glow()
 		{
-			yield return new WaitForSeconds(speed);
+			yield return new WaitForSeconds(frameDelay);
 			image.sprite = sprites[counter++];
 			counter %= sprites.Length;
 

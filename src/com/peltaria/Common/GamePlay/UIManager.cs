@@ -65,7 +65,7 @@ namespace Com.Peltaria.Common.GamePlay
         
         
         /// <summary>
-        /// Timer layout is applied only in the two online modes; see DetectPowerProgressNeeded.
+        /// Timer layout is applied only in the two online modes; see ArrangeTimerIfOnline.
         /// </summary>
         private Vector2 timerSmallPosition = new Vector2(20,-25);
         private Vector2 timerLargePosition = new Vector2(42,-50);
@@ -214,7 +214,7 @@ namespace Com.Peltaria.Common.GamePlay
                 // The dice is reparented here first. The anchoredPosition set below is relative to
                 // the new parent, so this order must hold.
                 ArrangeDiceParent(index);
-                DetectPowerProgressNeeded(index);
+                ArrangeTimerIfOnline(index);
                 RectTransform rectTransform = this.diceGameObject.gameObject.GetComponent<RectTransform>(); 
                 if (index == 0)
                 {
@@ -249,7 +249,7 @@ namespace Com.Peltaria.Common.GamePlay
         /// <summary>
         /// The timer is rearranged only in RandomMultiplayer and FakeMultiplayer.
         /// </summary>
-        private void DetectPowerProgressNeeded(int index)
+        private void ArrangeTimerIfOnline(int index)
         {
             SceneData data = Utility.GetSceneData();
             if (data.GameMode == GameMode.RandomMultiplayer || data.GameMode == GameMode.FakeMultiplayer)
@@ -266,7 +266,6 @@ namespace Com.Peltaria.Common.GamePlay
         {
             for (int i = 0; i < diceParents.Length; ++i)
             {
-                RectTransform rt = diceParents[i].GetComponent<RectTransform>();
                 TurnTimer tt = diceParents[i].GetComponentInChildren<TurnTimer>();
                 RectTransform timerRt = null;
                 RectTransform timerfillRt = null;
@@ -326,7 +325,6 @@ namespace Com.Peltaria.Common.GamePlay
                 else
                 {
                     rt.sizeDelta = diceSizeLarge;
-                    rt.anchoredPosition = diceSizeLargePositions[i];
                     rt.anchoredPosition = diceSizeLargePositions[i];
                 }
             }
@@ -405,13 +403,13 @@ namespace Com.Peltaria.Common.GamePlay
         /// <summary>
         /// Buttons 0, 1 and 2 follow the parameter order: double dice, force six, redo.
         /// </summary>
-        public void powerUpsInteractibility(bool visibilityToggleable,bool visibility,bool glow){
+        public void powerUpsInteractibility(bool doubleDiceRequired,bool forceSixRequired,bool isRedoRequired){
             if (SceneManager.GetActiveScene().name.Equals("Ludo"))
             {
                 var powerUpUI = powerUps.GetComponent<PowerUpUI>();
-                powerUpUI.powerUpUIData[0].button.interactable = visibilityToggleable;
-                powerUpUI.powerUpUIData[1].button.interactable = visibility;
-                powerUpUI.powerUpUIData[2].button.interactable = glow;
+                powerUpUI.powerUpUIData[0].button.interactable = doubleDiceRequired;
+                powerUpUI.powerUpUIData[1].button.interactable = forceSixRequired;
+                powerUpUI.powerUpUIData[2].button.interactable = isRedoRequired;
             }
         }
 
