@@ -131,7 +131,7 @@ namespace Com.Peltaria.Common.Menu
 			AnalyticsData.SetAnalyticsPreferences(sceneData.GameMode);
 		}
 
-		private static bool isAskPermission = false;
+		private static bool isPermissionAsked = false;
 
 		private void OnApplicationQuit()
 		{
@@ -154,9 +154,9 @@ namespace Com.Peltaria.Common.Menu
 
 		private void Start()
 		{
-			// isAskPermission is static, so the permission check runs once per app process, not
+			// isPermissionAsked is static, so the permission check runs once per app process, not
 			// each time the menu scene reloads.
-			if (!isAskPermission)
+			if (!isPermissionAsked)
 			{
 				if (!NazaraUnityWrapper.NAZARASDK.Util.hasPermissionGranted("android.permission.RECORD_AUDIO") ||
 				    !NazaraUnityWrapper.NAZARASDK.Util.hasPermissionGranted("android.permission.WRITE_EXTERNAL_STORAGE") ||
@@ -176,7 +176,7 @@ namespace Com.Peltaria.Common.Menu
 
 				// Set even when only the pop-up was shown, so returning to the menu never shows
 				// the pop-up a second time in this process.
-				isAskPermission = true;
+				isPermissionAsked = true;
 			}
 
 
@@ -251,8 +251,8 @@ namespace Com.Peltaria.Common.Menu
 				SoundToggle(false);
 			}
 
-			Audio.instance.MusicAudioSource.volume = .85f;
-			Audio.instance.EffectAudioSource.volume = 1f;
+			Audio.instance.MusicAudioSource.volume = Audio.MUSIC_VOLUME;
+			Audio.instance.EffectAudioSource.volume = Audio.EFFECT_VOLUME;
 
 			ModeSelectionHandler.onIntializationCompleted = OnLocalPlayerInitializationCompleted;
 
@@ -299,7 +299,7 @@ namespace Com.Peltaria.Common.Menu
 		{
 			sceneData.GameMode = GameMode.SinglePlayer;
 			SetSceneDataForSinglePlayer(tokenIndex);
-			PlaySoundEffect(2);
+			PlaySoundEffect((int)Sounds.gameStart);
 			LoadGame();
 		}
 
@@ -768,7 +768,7 @@ namespace Com.Peltaria.Common.Menu
 
 		void Reload()
 		{
-			UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+			UnityEngine.SceneManagement.SceneManager.LoadScene((int)SceneName.Menu);
 			CancelInvoke("Reload");
 		}
 

@@ -147,8 +147,8 @@ namespace Com.Peltaria.Common.Menu
             Timer.OnTimerStop = TimerStop;
             AnalyticsData.CurrentScreen = Screens.ResultScreen;
             // Restores music and effect volumes for this screen and resumes the music.
-            Audio.instance.MusicAudioSource.volume = 0.85f;
-            Audio.instance.EffectAudioSource.volume = 1f;
+            Audio.instance.MusicAudioSource.volume = Audio.MUSIC_VOLUME;
+            Audio.instance.EffectAudioSource.volume = Audio.EFFECT_VOLUME;
             Audio.instance.UnPauseMusic();
             SceneData sceneData = Utility.GetSceneData();
             // Analytics are sent before any UI is built, with the time since the session started.
@@ -427,7 +427,7 @@ namespace Com.Peltaria.Common.Menu
                     PlaySoundEffect(0);
                     PlaySoundEffect(2);
                     ShowMainMenuAd();
-                    LoadLevel(0);
+                    LoadLevel((int)SceneIndex.MainMenu);
                 }
             }
         }
@@ -521,8 +521,7 @@ namespace Com.Peltaria.Common.Menu
             if (!sceneData.GameOverData.IsGameWon)
             {
                 Debug.Log("Swapping");
-                Vector2 tempPos = Vector2.zero;
-                tempPos = playerProfile[0].anchoredPosition;
+                Vector2 tempPos = playerProfile[0].anchoredPosition;
                 playerProfile[0].anchoredPosition = playerProfile[1].anchoredPosition;
                 playerProfile[1].anchoredPosition = tempPos;
                 crowns[1].SetActive(true);
@@ -771,9 +770,8 @@ namespace Com.Peltaria.Common.Menu
         private string CreateText(List<PlayerData> players, ResultTextProperty[] resultTextProperties, int[] sequence, int index)
         {
             string rank = resultTextProperties[index].Rank;
-            string seperator = ":";
             string name = players[index].Name;
-            string text = string.Format("{0, -10} {1, 1} {2, -10}", rank, seperator, name);
+            string text = string.Format("{0, -10} {1, 1} {2, -10}", rank, ResultTextProperty.SEPERATOR, name);
             Debug.Log(text.Length);
             return players[index].Name;
         }
