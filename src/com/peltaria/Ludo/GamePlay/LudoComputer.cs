@@ -57,10 +57,10 @@ namespace Com.Peltaria.Ludo.GamePlay
                 {
                     return GetTokenWhichPutSomeoneInDanger(tokens);
                 }
-                var OTOKens = tokens.Where(t => !t.IsOutOfPocket).ToArray();
-                if (OTOKens.Length > 0)
+                var pocketTokens = tokens.Where(t => !t.IsOutOfPocket).ToArray();
+                if (pocketTokens.Length > 0)
                 {
-                    tokenIndex = OTOKens[0].TokenIndex;
+                    tokenIndex = pocketTokens[0].TokenIndex;
                     return tokenIndex;
                 }
             }
@@ -103,23 +103,21 @@ namespace Com.Peltaria.Ludo.GamePlay
 
         private int GetTokenWhichPutSomeoneInDanger(IToken[] tokens)
         {
-            int tokenIndex = -1;
-            tokenIndex = tokens.First(t => t.WillPutSomeoneInDanger).TokenIndex;
-            return tokenIndex;
+            return tokens.First(t => t.WillPutSomeoneInDanger).TokenIndex;
         }
 
         private bool IsAnyTokenPutSomeoneInDanger(IToken[] tokens)
         {
-            bool areTokensSafe = false;
+            bool isAnyPuttingSomeoneInDanger = false;
             for (int i = 0; i < tokens.Length; i++)
             {
                 if (tokens[i].WillPutSomeoneInDanger)
                 {
-                    areTokensSafe = true;
+                    isAnyPuttingSomeoneInDanger = true;
                     break;
                 }
             }
-            return areTokensSafe;
+            return isAnyPuttingSomeoneInDanger;
         }
 
         private bool AreAllTokensSafe(IToken[] tokens)
@@ -238,7 +236,7 @@ namespace Com.Peltaria.Ludo.GamePlay
         private int GetDangerRangeSafetyValue(IToken token, int diceNumber, ICell[] path, bool isBefore, ICell specialCell)
         {
             int safetyValue = 0;
-            bool itCanMove = false;
+            bool isDestinationInDanger = false;
 
             int pathIndex = token.Moves;
 
@@ -269,7 +267,7 @@ namespace Com.Peltaria.Ludo.GamePlay
                             else
                             {
                                 Debug.Log("InDangerAfter");
-                                itCanMove = true;
+                                isDestinationInDanger = true;
                                 token.IsInDanger = false;
                                 safetyValue += -1 * token.Moves;
                             }
@@ -279,7 +277,7 @@ namespace Com.Peltaria.Ludo.GamePlay
 
                 // Only when nothing threatens the destination does it look up to five cells ahead
                 // for opponents to threaten, adding 6 each.
-                if (!itCanMove && !isBefore)
+                if (!isDestinationInDanger && !isBefore)
                 {
                     // The bound is pathIndex + 6 exclusive, so this looks five cells ahead, unlike
                     // the six-cell look behind.

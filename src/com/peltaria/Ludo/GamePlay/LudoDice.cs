@@ -13,10 +13,9 @@ namespace Com.Peltaria.Ludo.GamePlay
     public class LudoDice : GenericDice
     {
         /// <summary>
-        /// Despite the name this keeps the last three rolls, so three sixes in a row can be
-        /// detected.
+        /// Keeps the last three rolls, so three sixes in a row can be detected.
         /// </summary>
-        private List<int> lastTwoDiceNumbers;
+        private List<int> lastThreeDiceNumbers;
         private IStartingDice startingDice;
         private IRandomGenerator randomGenerator;
         private int numberOfTimesDiceRolled;
@@ -25,7 +24,7 @@ namespace Com.Peltaria.Ludo.GamePlay
             this.randomGenerator = randomGenerator;
             this.startingDice = startingDice;
             this.numberOfTimesDiceRolled = 0;
-            this.lastTwoDiceNumbers = new List<int>();
+            this.lastThreeDiceNumbers = new List<int>();
         }
 
         /// <summary>
@@ -43,8 +42,7 @@ namespace Com.Peltaria.Ludo.GamePlay
             numberOfTimesDiceRolled++;
             Debug.Log("NumberOfTimesDiceRolled " + numberOfTimesDiceRolled);
 
-            int diceNumber = 0;
-            diceNumber = startingDice.GetDiceNumberToStart(diceData.CurrentPlayerIndex);
+            int diceNumber = startingDice.GetDiceNumberToStart(diceData.CurrentPlayerIndex);
             if (IsGameAlreadyStarted(diceNumber))
             {
                 int[] goodArray = CreateGoodArray();
@@ -95,14 +93,14 @@ namespace Com.Peltaria.Ludo.GamePlay
             }
             // The rerolled six is recorded before recursion, so a tutorial keeps adding sixes to
             // the history until a non-six appears.
-            AddToLastTwo(diceNumber);
+            AddToLastThree(diceNumber);
             if (diceData.IsTutorialRunning && diceNumber == 6)
             {
                 return Roll(diceData);
             }
             // A third consecutive six is thrown away and rolled again; the discarded six stays in
             // the history.
-            if (AreLastTwoRollsWereSix())
+            if (AreLastThreeRollsSix())
             {
                 return Roll(diceData);
             }
@@ -111,11 +109,9 @@ namespace Com.Peltaria.Ludo.GamePlay
 
         private bool CurrentPlayerHasLessTokensOut(IPlayer currentPlayer, IPlayer otherPlayer)
         {
-            bool isLess = false;
             int count = currentPlayer.Tokens.Count(t => t.IsOutOfPocket);
             int otherCount = otherPlayer.Tokens.Count(t => t.IsOutOfPocket);
-            isLess = count < otherCount;
-            return isLess;
+            return count < otherCount;
         }
 
         private bool IsGameAlreadyStarted(int diceNumber)
@@ -156,23 +152,23 @@ namespace Com.Peltaria.Ludo.GamePlay
             player.GamePositionValue = gamePositionValue;
         }
 
-        private void AddToLastTwo(int diceNumber)
+        private void AddToLastThree(int diceNumber)
         {
-            lastTwoDiceNumbers.Add(diceNumber);
-            if (lastTwoDiceNumbers.Count > 3)
+            lastThreeDiceNumbers.Add(diceNumber);
+            if (lastThreeDiceNumbers.Count > 3)
             {
-                lastTwoDiceNumbers.RemoveAt(0);
+                lastThreeDiceNumbers.RemoveAt(0);
             }
         }
 
-        private bool AreLastTwoRollsWereSix()
+        private bool AreLastThreeRollsSix()
         {
             bool value = false;
-            if (lastTwoDiceNumbers.Count < 3)
+            if (lastThreeDiceNumbers.Count < 3)
             {
                 value = false;
             }
-            else if (lastTwoDiceNumbers[0] == 6 && lastTwoDiceNumbers[1] == 6 && lastTwoDiceNumbers[2] == 6)
+            else if (lastThreeDiceNumbers[0] == 6 && lastThreeDiceNumbers[1] == 6 && lastThreeDiceNumbers[2] == 6)
             {
                 value = true;
             }

@@ -16,7 +16,7 @@ namespace Com.Peltaria.Ludo.GamePlay
         {
             // A token may move only while moves plus the roll stay below 57, e.g. 51 + 5 = 56 is
             // allowed but 51 + 6 is not.
-            return (token.Moves + diceNumber < 57);
+            return (token.Moves + diceNumber < Constants.MAX_TOKEN_MOVES);
         }
 
         public static void ResetToken(Transform transform, float time)

@@ -123,7 +123,7 @@ namespace Com.Peltaria.Ludo.Tutorials
 
 				for (int i = 0; i < powerButtons.Count; i++)
 				{
-					var btn = (Button)powerButtons[i].GetComponent<Button>(); 
+					var btn = powerButtons[i].GetComponent<Button>(); 
 					btn.interactable = interactabililty[i]; 
 				}
 

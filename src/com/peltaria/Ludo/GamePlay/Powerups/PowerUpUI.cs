@@ -47,7 +47,6 @@ namespace Com.Peltaria.Ludo.GamePlay.Powerups
             else
             {
                 powerUpUIData[index].watchVideo.SetActive(false);
-                GameObject watcVideo = powerUpUIData[index].glow.transform.parent.GetChild(3).gameObject;
                 powerUpUIData[index].glow.transform.parent.GetChild(2).gameObject.SetActive(true);
             }
             // Child 4 holds the use timer; every refresh hides it, so a running use countdown ends
