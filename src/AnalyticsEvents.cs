@@ -282,17 +282,15 @@ public class AnalyticsEvents  {
         parameters.Add("Lifetime_Day", NazaraUnityWrapper.NAZARASDK.Util.getLifeTimeDay().ToString());
         parameters.Add("session_id", NazaraUnityWrapper.NAZARASDK.Util.getSessionID());
 
-        string type_attempt = "New";
-        type_attempt = isRetry ? "Play_Again" : "New";
+        string type_attempt = isRetry ? "Play_Again" : "New";
         parameters.Add("Type Attempt", type_attempt);
 
         // float.ToString uses the current culture, so the decimal separator can vary.
         parameters.Add("Game_Time", gameTime.ToString());
 
-        string game_result = "N/A";
         // At game start the result is always "N/A", whatever winStatus says. Otherwise it is "Win"
         // or "Lose".
-        game_result = isGameStart ? "N/A" : (winStatus ? "Win" : "Lose");
+        string game_result = isGameStart ? "N/A" : (winStatus ? "Win" : "Lose");
         
         parameters.Add("Game_result", game_result);
 
@@ -317,7 +315,6 @@ public class AnalyticsEvents  {
                 parameters.Add("power_up", "No");
                 parameters.Add("Power_up_by_video", "No");
                 parameters.Add("power_up_times_by_video", "0");
-                powerUpCount = 3;
             }
             else
             {

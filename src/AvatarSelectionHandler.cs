@@ -83,17 +83,16 @@ public class AvatarSelectionHandler : MonoBehaviour
         localizationInputField.UpdateText();
     }
 
-    public void SelectPlayer(int playerId)
+    public void SelectPlayer(int avatarIndex)
     {
         // The analytics index is one-based while the saved "AvtarIndex" stays zero-based, e.g.
         // toggle 0 gives 1 and 0.
-        CMConstants.SELECTED_AVATAR_INDEX = playerId + 1;
-        PlayerPrefs.SetInt("AvtarIndex", playerId);
+        CMConstants.SELECTED_AVATAR_INDEX = avatarIndex + 1;
+        PlayerPrefs.SetInt("AvtarIndex", avatarIndex);
 
-        Image image = onScreenPic;
-        Sprite sprite = AvtaarCollection.instance.avtaars[playerId];
+        Sprite sprite = AvtaarCollection.instance.avtaars[avatarIndex];
         profilePic.sprite = sprite;
-        image.sprite = sprite;
+        onScreenPic.sprite = sprite;
     }
 
     public void OnDoneClicked()

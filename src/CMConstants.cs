@@ -35,7 +35,6 @@ public class CMConstants
     /// </summary>
     public static bool IsEmpty(string value)
     {
-        bool isEmpty = true;
         foreach (char c in value)
         {
             if (c.Equals(' '))
@@ -45,7 +44,7 @@ public class CMConstants
             return false;
         }
 
-        return isEmpty;
+        return true;
     }
 
     //Time Constants

@@ -68,11 +68,11 @@ public class ChatService : MonoBehaviour
     }
 
     /// <summary>
-    /// soundId is cast straight to Sound, so callers must pass a valid Sound value.
+    /// soundId is an index into Audio's effect clips, such as a Sound value.
     /// </summary>
     public void PlaySound(int soundId)  // For quick chat and stickers sound
     {
-        Audio.instance.PlayEffect((int)(Sound)soundId);
+        Audio.instance.PlayEffect(soundId);
     }
 
     public void ResetAutoClose()
@@ -135,7 +135,7 @@ public class ChatService : MonoBehaviour
     /// </summary>		
     public void AddChatMessageToChatPanel(string message, bool isMsgFromClient = false)
     {
-        string imageText = string.Empty;
+        string senderPrefix = string.Empty;
         // While blocked, every message, including the player's own, is dropped before a row is
         // created.
         if (isBlocked)
@@ -155,7 +155,7 @@ public class ChatService : MonoBehaviour
         // "Player : " prefix and may raise the badge and bubble.
         if (isMsgFromClient)
         {
-            imageText = "Player : ";
+            senderPrefix = "Player : ";
             if (!chatGroup.activeSelf)
             {
                 Audio.instance.PlayEffect((int)Sound.MessageOpen);
@@ -175,10 +175,10 @@ public class ChatService : MonoBehaviour
         }
         else
         {
-            imageText = "You : ";
+            senderPrefix = "You : ";
             text.alignment = TextAnchor.UpperLeft;
         }
-        text.text = imageText + message;
+        text.text = senderPrefix + message;
     }
 
     private void ChangeFont(SupportedLanguages language, Text chatText)

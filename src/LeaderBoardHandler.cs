@@ -41,7 +41,7 @@ public class LeaderBoardHandler
         // never logged.
         if (Util.isOnline())
         {
-            if (AnalyticsData.isFirstTime("GOOGLE_PLAY_SERVICE"))
+            if (AnalyticsData.isFirstTime(AnalyticsData.GOOGLE_PLAY_SERVICE))
             {
                 AnalyticsEvents.OnFirstGooglePlayServices("Popup Shown");
             }
@@ -65,7 +65,7 @@ public class LeaderBoardHandler
             {
                 if (success)
                 {
-                    if (AnalyticsData.isFirstTime("GOOGLE_PLAY_SERVICE"))
+                    if (AnalyticsData.isFirstTime(AnalyticsData.GOOGLE_PLAY_SERVICE))
                     {
                         AnalyticsEvents.OnFirstGooglePlayServices("SignInCompleted");
                     }
@@ -83,7 +83,7 @@ public class LeaderBoardHandler
                 {
                     if (onAuthentication != null)
                         onAuthentication(false);
-                    if (AnalyticsData.isFirstTime("GOOGLE_PLAY_SERVICE"))
+                    if (AnalyticsData.isFirstTime(AnalyticsData.GOOGLE_PLAY_SERVICE))
                     {
                         AnalyticsEvents.OnFirstGooglePlayServices("SignInNotCompleted");
                     }
@@ -91,7 +91,7 @@ public class LeaderBoardHandler
 
                 // Logged only for interactive attempts, and it must come before the key status is
                 // set below.
-                if (!silent && AnalyticsData.isFirstTime("GOOGLE_PLAY_SERVICE"))
+                if (!silent && AnalyticsData.isFirstTime(AnalyticsData.GOOGLE_PLAY_SERVICE))
                 {
 
                     AnalyticsEvents.OnFirstGooglePlayServices("Popup Close");
@@ -99,7 +99,7 @@ public class LeaderBoardHandler
 
                 // Set after every attempt, whatever the outcome, so the first-time events above
                 // are tied to the first completed callback.
-                AnalyticsData.SetKeyStatus("GOOGLE_PLAY_SERVICE", 1);
+                AnalyticsData.SetKeyStatus(AnalyticsData.GOOGLE_PLAY_SERVICE, 1);
 
             }, silent);
 
@@ -255,7 +255,6 @@ public class LeaderBoardHandler
     {
         PlayGamesPlatform.Instance.LoadUsers(userIds, (userData) =>
         {
-            userProfile = new IUserProfile[userData.Length];
             userProfile = userData;
             _onScoreFetched(scoreData, userProfile);
         });

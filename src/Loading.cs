@@ -32,7 +32,7 @@ public class Loading : MonoBehaviour
         Debug.Log("OnEnable");
         isrealPlayerConnected = false;
         coroutine = WaitAndPrint(0.1f);
-        playerWait = WaitForPlayer(7);
+        playerWait = WaitForPlayer(CMConstants.MULTIPLAYER_WAIT_TIME);
 
         StartCoroutine(coroutine);
 

@@ -133,8 +133,7 @@ public class LocalizationManager : MonoBehaviour
     public void LoadLocalizedText(SupportedLanguages currentLanguage)
     {
         localizedText = new Dictionary<string, string>();
-        string dataAsJson = string.Empty;
-        dataAsJson = jsonFileToLoad[(int)currentLanguage].text;
+        string dataAsJson = jsonFileToLoad[(int)currentLanguage].text;
         LocalizationData loadedData = JsonUtility.FromJson<LocalizationData>(dataAsJson);
 
         for (int i = 0; i < loadedData.items.Length; i++)

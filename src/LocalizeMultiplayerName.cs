@@ -5,13 +5,13 @@ using UnityEngine.UI;
 public class LocalizeMultiplayerName : MonoBehaviour
 {
     public string key;
-    /// <summary>
-    /// Despite the default of 42, non-single-player Indic languages get a fixed size of 45.
-    /// </summary>
     private float timeToExecute;
     private bool isHindiFont = false;
     public bool autoStart = false;
     private Text text;
+    /// <summary>
+    /// Despite the default of 42, non-single-player Indic languages get a fixed size of 45.
+    /// </summary>
     public int fontSize = 42;
 
     public void Start()

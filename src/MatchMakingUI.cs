@@ -116,10 +116,9 @@ public class MatchMakingUI : MonoBehaviour
   
     PlayerOnNetwork GetPlayer()
     {
-        PlayerData playerDataFromLocalPlayer = new PlayerData();
         // Slot 0 of the scene data is always the local player, and the avatar comes from saved
         // prefs.
-        playerDataFromLocalPlayer = Utility.GetSceneData().Players[0];
+        PlayerData playerDataFromLocalPlayer = Utility.GetSceneData().Players[0];
         return new PlayerOnNetwork()
         {
             Name = playerDataFromLocalPlayer.Name,

@@ -137,30 +137,30 @@ public class ModeSelectionHandler : MonoBehaviour
         }
         Debug.Log("Play" + Com.Peltaria.Common.Utility.GetSceneData().GameType);
         playbleUsers.Clear();
-        string language = string.Empty;
+        string tapDiceSuffix = string.Empty;
         if (Utility.playerCurrentLanguage == SupportedLanguages.HINDI)
         {
-            language = " पासे को टैप करें";
+            tapDiceSuffix = " पासे को टैप करें";
         }
         else if(Utility.playerCurrentLanguage == SupportedLanguages.INDONESIAN)
         {
-            language = " Sentuh Dadunya";
+            tapDiceSuffix = " Sentuh Dadunya";
         }
         else if(Utility.playerCurrentLanguage == SupportedLanguages.ENGLISH)
         {
-            language = " tap the dice";
+            tapDiceSuffix = " tap the dice";
         }
         else if (Utility.playerCurrentLanguage == SupportedLanguages.PUNJABI)
         {
-            language = " ਡਾਈਸ  ਨੂ ਟੈਪ ਕਰੋ";
+            tapDiceSuffix = " ਡਾਈਸ  ਨੂ ਟੈਪ ਕਰੋ";
         }
         else if (Utility.playerCurrentLanguage == SupportedLanguages.GUJARATI)
         {
-            language = " પાસા ટેપ કરો";
+            tapDiceSuffix = " પાસા ટેપ કરો";
         }
         else if(Utility.playerCurrentLanguage == SupportedLanguages.MARATHI)
         {
-            language = " डाइस टॅप करा";
+            tapDiceSuffix = " डाइस टॅप करा";
         }
         // An empty first name keeps the stored player id unchanged, saved per language as for
         // example ENGLISH + PlayerId.
@@ -175,8 +175,8 @@ public class ModeSelectionHandler : MonoBehaviour
         LocalizationManager.instance.ResetKey("P2", playerNames[1].text);
         // The key stays in English while the value uses the localized suffix, so lookups by the
         // English phrase return the translated prompt.
-        LocalizationManager.instance.AddKey(playerNames[0].text + " tap the dice", playerNames[0].text + language);
-        LocalizationManager.instance.AddKey(playerNames[1].text + " tap the dice", playerNames[1].text + language);
+        LocalizationManager.instance.AddKey(playerNames[0].text + " tap the dice", playerNames[0].text + tapDiceSuffix);
+        LocalizationManager.instance.AddKey(playerNames[1].text + " tap the dice", playerNames[1].text + tapDiceSuffix);
 
         // The pressed count button is the only non-interactable one, so its index picks the player
         // count; 4 is the fallback.
@@ -188,15 +188,15 @@ public class ModeSelectionHandler : MonoBehaviour
         {
             GeneratePlayers(3);
             LocalizationManager.instance.ResetKey("P3", playerNames[2].text);
-            LocalizationManager.instance.AddKey(playerNames[2].text + " tap the dice", playerNames[2].text + language);
+            LocalizationManager.instance.AddKey(playerNames[2].text + " tap the dice", playerNames[2].text + tapDiceSuffix);
         }
         else
         {
             GeneratePlayers(4);
             LocalizationManager.instance.ResetKey("P3", playerNames[2].text);
             LocalizationManager.instance.ResetKey("P4", playerNames[3].text);
-            LocalizationManager.instance.AddKey(playerNames[2].text + " tap the dice", playerNames[2].text + language);
-            LocalizationManager.instance.AddKey(playerNames[3].text + " tap the dice", playerNames[3].text + language);
+            LocalizationManager.instance.AddKey(playerNames[2].text + " tap the dice", playerNames[2].text + tapDiceSuffix);
+            LocalizationManager.instance.AddKey(playerNames[3].text + " tap the dice", playerNames[3].text + tapDiceSuffix);
         }
         // Throws if nobody subscribed; listeners get the list itself, which is cleared on the next
         // Play.

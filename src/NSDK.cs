@@ -309,7 +309,7 @@ public class NSDK : MonoBehaviour
         // quick-match scene from the saved game type.
         if (SceneManager.GetActiveScene().buildIndex == (int)Scenes.StarReward && Utility.isRematchAd)
         {
-            if ((int)sceneInfo.GameType == (int)GameType.Single)
+            if (sceneInfo.GameType == GameType.Single)
             {
                 AutoFade.LoadLevel((int)Scenes.SinglePlayer, 0.35f,
                     0.25f, Color.black);

@@ -32,7 +32,7 @@ public class SnakeColorManager : MonoBehaviour
     /// Slot offset for the sockets: with two players they use slots 1 and 2, otherwise slots start
     /// at 0. ActivateGlow relies on it.
     /// </summary>
-    private int value;
+    private int socketOffset;
     private void Awake()
     {
         if (onColorChanged != null)
@@ -70,7 +70,7 @@ public class SnakeColorManager : MonoBehaviour
     }
     /// <summary>
     /// color and playerNames need at least playerCount entries; diceSocketImages needs playerCount
-    /// + value slots, e.g. 2 players use slots 1 and 2.
+    /// + socketOffset slots, e.g. 2 players use slots 1 and 2.
     /// </summary>
     public void ChangeProfileImages(List<ColorType> color, List<string> playerNames, int playerCount, SceneData sceneData)
     {
@@ -79,43 +79,42 @@ public class SnakeColorManager : MonoBehaviour
             diceSocketImages[i].gameObject.SetActive(false);
         }
 
-        value = 0;
-        value = (playerCount == 2) ? 1 : 0;
+        socketOffset = (playerCount == 2) ? 1 : 0;
             
 
         for (int i = 0; i < playerCount; i++)
         {
-            diceSocketImages[i + value].gameObject.SetActive(true);
-            LocalizationManager.instance.UpdateKeyValue(diceSocketImages[i + value].transform.GetChild(0).GetComponent<LocalizedText>(), "P" + (i + 1));
-            diceSocketImages[i + value].sprite = diceSocketSprites[(int)color[i]];
-            diceSocketImages[i + value].transform.GetChild(1).transform.GetComponent<Image>().sprite = glowImages[(int)color[i]];
+            diceSocketImages[i + socketOffset].gameObject.SetActive(true);
+            LocalizationManager.instance.UpdateKeyValue(diceSocketImages[i + socketOffset].transform.GetChild(0).GetComponent<LocalizedText>(), "P" + (i + 1));
+            diceSocketImages[i + socketOffset].sprite = diceSocketSprites[(int)color[i]];
+            diceSocketImages[i + socketOffset].transform.GetChild(1).transform.GetComponent<Image>().sprite = glowImages[(int)color[i]];
         }
 
         // The local player's own avatar always goes in the first used slot.
-        diceSocketImages[0 + value].transform.GetChild(2).transform.GetComponent<Image>().sprite =
+        diceSocketImages[0 + socketOffset].transform.GetChild(2).transform.GetComponent<Image>().sprite =
             AvtaarCollection.instance.avtaars[PlayerPrefs.GetInt("AvtarIndex")];
 
         // Slot 2 is the opposite seat in a two-player layout and gets the opponent's avatar.
         if (sceneData.GameMode == GameMode.FakeMultiplayer || sceneData.GameMode == GameMode.RandomMultiplayer)
         {
-            value = 1;
+            socketOffset = 1;
             diceSocketImages[2].transform.GetChild(2).transform.GetComponent<Image>().sprite = AvtaarCollection.instance.avtaars[sceneData.OpponentAvtarIndex];
             diceSocketImages[2].transform.GetChild(2).transform.GetComponent<Image>().color = Color.white;
         }
         else if(playerCount == 2)
         {
-            value = 1;
+            socketOffset = 1;
             diceSocketImages[2].transform.GetChild(2).transform.GetComponent<Image>().sprite = AvtaarCollection.instance.avtaars[UnityEngine.Random.Range(0, AvtaarCollection.instance.avtaars.Length)];
         }
         else
         {
-            value = 0;
+            socketOffset = 0;
             diceSocketImages[1].transform.GetChild(2).transform.GetComponent<Image>().sprite = AvtaarCollection.instance.avtaars[UnityEngine.PlayerPrefs.GetInt("AvtarIndex")];
             diceSocketImages[2].transform.GetChild(2).transform.GetComponent<Image>().sprite = AvtaarCollection.instance.avtaars[UnityEngine.PlayerPrefs.GetInt("AvtarIndex")];
             diceSocketImages[3].transform.GetChild(2).transform.GetComponent<Image>().sprite = AvtaarCollection.instance.avtaars[UnityEngine.PlayerPrefs.GetInt("AvtarIndex")];
         }
-        // value is reassigned above, so the slot turned white can differ from the first used slot.
-        diceSocketImages[value].transform.GetChild(2).transform.GetComponent<Image>().color = Color.white;
+        // socketOffset is reassigned above, so the slot turned white can differ from the first used slot.
+        diceSocketImages[socketOffset].transform.GetChild(2).transform.GetComponent<Image>().color = Color.white;
     }
 
     public void ActivateGlow(int index, Player currentPlayer)
@@ -126,7 +125,7 @@ public class SnakeColorManager : MonoBehaviour
             diceSocketImages[i].transform.GetChild(1).gameObject.SetActive(false);
         }
         // index is a player number, shifted by the same offset set in ChangeProfileImages.
-        diceSocketImages[value + index].transform.GetChild(1).gameObject.SetActive(true);
+        diceSocketImages[socketOffset + index].transform.GetChild(1).gameObject.SetActive(true);
         playerName.gameObject.SetActive(true);
         playerName.GetComponent<LocalizedText>().key = "P" + (index + 1);
         playerName.GetComponent<LocalizedText>().Start();

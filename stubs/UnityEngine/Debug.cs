@@ -15,14 +15,14 @@ namespace UnityEngine
     /// <summary>A logger that can be switched off.</summary>
     public interface ILogger
     {
-        /// <summary>Kept only: the start prints every Debug line (see DESIGN).</summary>
+        /// <summary>Kept only: the start prints every Debug line.</summary>
         bool logEnabled { get; set; }
     }
 
     /// <summary>The default logger behind Debug.</summary>
     public class Logger : ILogger
     {
-        /// <summary>Kept only: the start prints every Debug line (see DESIGN).</summary>
+        /// <summary>Kept only: the start prints every Debug line.</summary>
         public bool logEnabled { get; set; } = true;
     }
 

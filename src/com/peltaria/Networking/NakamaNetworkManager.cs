@@ -15,16 +15,16 @@ namespace Com.Peltaria.Networking
 	/// <summary>   Network manager 1vs1  </summary>
 	public class NakamaNetworkManager : MonoBehaviour, INetwork
 	{
-		/// <summary>   Name of the SERVE r_ host.  </summary>
+		/// <summary>   The server's host name.  </summary>
 		private string SERVER_HOST = "game-server.example";
 
-		/// <summary>   The SERVE r p ort  </summary>
+		/// <summary>   The server's port.  </summary>
 		private uint SERVER_PORT = 443;
 
-		/// <summary>   The SERVE r k ey  </summary>
+		/// <summary>   The server key.  </summary>
 		private string SERVER_KEY = "<PRODUCTION_SERVER_KEY>";
 
-		/// <summary>   The SERVE r s SL  </summary>
+		/// <summary>   Whether the server uses SSL.  </summary>
 		private bool SERVER_SSL = true;
 
 		/// <summary>   The m custom user identifier  </summary>
@@ -215,7 +215,7 @@ namespace Com.Peltaria.Networking
 
 		/// <summary>   Executes the socket connected action.    </summary>
 		/// <param name="connected">    True if connected.  </param>
-		private void ConnectToSocket(bool connected)
+		private void OnSocketConnected(bool connected)
 		{
 			Debug.Log("Socket connected.");
 
@@ -230,7 +230,7 @@ namespace Com.Peltaria.Networking
 		private void Registerclient(INSession session)
 		{
 			Debug.Log("Registered user '" + customUserId + "'");
-			client.Connect(session, ConnectToSocket);
+			client.Connect(session, OnSocketConnected);
 		}
 
 		/// <summary>   Connects this object.  </summary>
@@ -252,7 +252,7 @@ namespace Com.Peltaria.Networking
 			// also fails, the failure is only logged and no socket is connected.
 			client.Register(message, (INSession newSession) =>
 			{
-				client.Connect(newSession, ConnectToSocket);
+				client.Connect(newSession, OnSocketConnected);
 				Debug.Log("Successfully logged in.");
 			}, (INError error) =>
 			{
@@ -261,11 +261,11 @@ namespace Com.Peltaria.Networking
 				NAuthenticateMessage loginMessage = NAuthenticateMessage.Device(id);
 				client.Login(loginMessage, (INSession session) =>
 				{
-					client.Connect(session, ConnectToSocket);
+					client.Connect(session, OnSocketConnected);
 					Debug.Log("Successfully logged in.");
-				}, (INError registartionError) =>
+				}, (INError loginError) =>
 				{
-					Debug.LogErrorFormat("Could not login user: '{0}'.", registartionError.Message);
+					Debug.LogErrorFormat("Could not login user: '{0}'.", loginError.Message);
 				});
 			});
 		}
@@ -315,9 +315,9 @@ namespace Com.Peltaria.Networking
 		{
 			// Both clients sort the same handle list, so they agree on who comes first. For
 			// handles "b7" and "a3", the client "a3" becomes master.
-			List<INUserPresence> opponents = args.Matched.Presence.OrderBy(x => x.Handle).ToList();
+			List<INUserPresence> presences = args.Matched.Presence.OrderBy(x => x.Handle).ToList();
 			Debug.Log("Self : " + match.Self.Handle);
-			foreach (var item in opponents)
+			foreach (var item in presences)
 			{
 				Debug.Log(item.Handle);
 			}
@@ -325,7 +325,7 @@ namespace Com.Peltaria.Networking
 			// it had before.
 			if(match != null && args.Matched.Presence.Count > 1)
 			{
-				if(opponents[0].Handle.Equals(match.Self.Handle))
+				if(presences[0].Handle.Equals(match.Self.Handle))
 				{
 					IsMasterClient = true;
 					Debug.Log("Master Client");
@@ -512,11 +512,9 @@ namespace Com.Peltaria.Networking
 		private void HandleUserDetail(NMatchDataEventArgs args)
         {
             Debug.Log("HandleUserDetail");
-            // This local shadows the field, so the opponent's details never overwrite this
-            // player's own playerOnNetwork.
-            PlayerOnNetwork playerOnNetwork = JsonUtility.FromJson<PlayerOnNetwork>(Encoding.UTF8.GetString(args.Data.Data));
-            Debug.Log("Connevted Player : " + playerOnNetwork.Name);
-            actionQueue.Enqueue(() => OnMatchPlayerConnected(playerOnNetwork));
+            PlayerOnNetwork opponent = JsonUtility.FromJson<PlayerOnNetwork>(Encoding.UTF8.GetString(args.Data.Data));
+            Debug.Log("Connevted Player : " + opponent.Name);
+            actionQueue.Enqueue(() => OnMatchPlayerConnected(opponent));
 
         }
 
